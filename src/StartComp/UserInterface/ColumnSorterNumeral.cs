@@ -1,0 +1,51 @@
+using StartComp.Data.Interfaces;
+
+namespace StartComp.UserInterface
+{
+	/// <summary>
+	/// Implements a numeral sorter by the original number of the items.
+	/// </summary>
+	public sealed class ColumnSorterNumeral : ColumnSorterLvi
+	{
+		#region Comparison
+		/// <summary>
+		/// Compares the two objects passed using a case insensitive comparison.
+		/// </summary>
+		/// <param name="listViewItemX">First 'ListViewItemEx' object to be compared.</param>
+		/// <param name="listViewItemY">Second 'ListViewItemEx' object to be compared.</param>
+		/// <returns>The result of the comparison. Zero if equal, otherwise negative or positive.</returns>
+		protected override int DoCompare(ListViewItemEx listViewItemX, ListViewItemEx listViewItemY)
+		{
+			switch ( ColumnToSort )
+			{
+				case ( 0 ):
+					{
+						// Column 0 sorts by the item's original number, not by its displayed text.
+						// A pair whose tags are not repository items, or whose numbers are equal,
+						// falls through to the base result.
+						IRepositoryItem irciItemX = listViewItemX.Tag as IRepositoryItem;
+						IRepositoryItem irciItemY = listViewItemY.Tag as IRepositoryItem;
+
+						if ((irciItemX != null) && (irciItemY != null))
+						{
+							if (irciItemX.OriginalNumber < irciItemY.OriginalNumber)
+							{
+								return -1;
+							}
+							else if (irciItemX.OriginalNumber > irciItemY.OriginalNumber)
+							{
+								return 1;
+							}
+						}
+
+						break;
+					}
+			}
+
+			return ( base.DoCompare(
+				listViewItemX,
+				listViewItemY));
+		}
+		#endregion
+	}
+}
