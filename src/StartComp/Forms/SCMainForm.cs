@@ -23,6 +23,7 @@ using StartComp.Data.RepositoryItems;
 using StartComp.Tools;
 using StartComp.Properties;
 using StartComp.UserControls;
+using StartComp.UserControls.Base;
 using StartComp.UserInterface;
 
 namespace StartComp.Forms {

@@ -1,4 +1,5 @@
 using System;
+using StartComp.UserControls.Base;
 
 namespace StartComp.UserControls
 {

@@ -1,3 +1,4 @@
+using StartComp.UserControls.Base;
 using StartComp.UserInterface;
 
 namespace StartComp.UserControls

@@ -12,6 +12,7 @@ using StartComp.Controls;
 using StartComp.Exceptions;
 using StartComp.Properties;
 using StartComp.Tools;
+using StartComp.UserControls.Base;
 using StartComp.UserInterface;
 
 #endregion

@@ -1,3 +1,5 @@
+using StartComp.UserControls.Base;
+
 namespace StartComp.UserControls
 {
     public sealed partial class SettingsControl

@@ -5,6 +5,7 @@ using StartComp.Data.Base;
 using StartComp.Data.Interfaces;
 using StartComp.Data.Repositories;
 using StartComp.Properties;
+using StartComp.UserControls.Base;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;

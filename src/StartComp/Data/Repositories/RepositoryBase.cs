@@ -1,4 +1,3 @@
-using StartComp.Data.Base.DataSetTableAdapters;
 using StartComp.Data.Interfaces;
 
 namespace StartComp.Data.Repositories

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using StartComp.Controls;
 using StartComp.Data.Base;
-using StartComp.Data.Base.DataSetTableAdapters;
 using StartComp.Data.Interfaces;
 using StartComp.UserInterface;
 
