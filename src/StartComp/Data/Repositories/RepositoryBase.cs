@@ -8,6 +8,8 @@ namespace StartComp.Data.Repositories
     /// </summary>
     public abstract class RepositoryBase
     {
+        protected const string RegistryBase = SCRegKeyNames.AppReposRegValue;
+        protected const string RepositoryItemName = SCRegKeyNames.Name;
         private string name;
         /// <summary>
         /// Repositories are visible unless turned off, and the favorites view reads only visible

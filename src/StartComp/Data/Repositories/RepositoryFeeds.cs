@@ -10,6 +10,7 @@ using StartComp.Data.Base;
 using StartComp.Data.Interfaces;
 using StartComp.Data.RepositoryItems;
 using StartComp.Properties;
+using StartComp.Tools;
 using StartComp.UserInterface;
 
 namespace StartComp.Data.Repositories
