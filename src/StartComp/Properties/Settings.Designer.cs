@@ -12,5 +12,14 @@ namespace StartComp.Properties
                 return defaultInstance;
             }
         }
+
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        public string VersionInfoUri
+        {
+            get
+            {
+                return ((string)(this["VersionInfoUri"]));
+            }
+        }
     }
 }
