@@ -1,0 +1,15 @@
+using Microsoft.Win32;
+
+namespace StartComp.Tests
+{
+    /// <summary>
+    /// Each test starts from an empty StartComp registry tree (HOME is a temporary folder, so this is the test run's own Mono registry).
+    /// </summary>
+    public abstract class RegistryTest
+    {
+        protected RegistryTest()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\StartComp", false);
+        }
+    }
+}
