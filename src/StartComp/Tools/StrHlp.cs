@@ -18,7 +18,7 @@ namespace StartComp.Tools
 		/// <param name="format">The format string (as required by <see cref="string.Format(Globalization.CultureInfo.CurrentCulture, string, object[])"/>).</param>
 		/// <param name="args">Objects whose string representations are to be printed, in order of appearance.</param>
 		/// <returns>The formatted string.</returns>
-		public static string FormatCC(string format, params object[] args)
+		public static string FormatCC(this string format, params object[] args)
 		{
 			// CurrentCulture suits text shown to the user, since numbers and dates follow the
 			// user's locale.
