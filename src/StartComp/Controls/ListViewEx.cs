@@ -111,6 +111,18 @@ namespace StartComp.Controls
 		{
 			SetListViewGroupFooter(listViewGroup, text);
 		}
+		/// <summary>
+		/// Selects and focuses the first item, if there is one.
+		/// </summary>
+		public void SelectFirstItem()
+		{
+			if (Items.Count > 0)
+			{
+				Items[0].Selected = true;
+				Items[0].Focused = true;
+			}
+		}
+
 		public void RefreshListView()
 		{
 			this.Refresh();

@@ -1073,7 +1073,7 @@ namespace StartComp.Forms
             this.DrawGlassAreas();
         }
 
-        protected override bool OnNonClientRightButtonOnCloseUp(Message message)
+        protected override bool OnNcrButtonOnCloseUp(Message message)
         {
             // Passing false for both flags lets ShowHideForm toggle: hide when visible, show
             // otherwise.
@@ -2030,22 +2030,22 @@ namespace StartComp.Forms
             EventHandler<RequestCloseEventArgs> requestCloseHandler = null;
             requestCloseHandler = (s, ea) =>
                 {
-                    SettingsControl settingsUc = ea.CloseControl as SettingsControl;
-                    if (settingsUc != null)
+                    SettingsControl closeControl = ea.CloseControl as SettingsControl;
+                    if (closeControl != null)
                     {
                         if (ea.CloseResult == DialogResult.OK)
                         {
                             // The new configuration replaces the old one before Reinitialize,
                             // which saves it and then applies it.
-                            this.configuration = settingsUc.NewConfigData;
+                            this.configuration = closeControl.NewConfigData;
                             this.Reinitialize();
                         }
 
-                        this.CloseRequestCloseControl(settingsUc, requestCloseHandler);
+                        this.CloseRequestCloseControl(closeControl, requestCloseHandler);
                     }
                 };
 
-            SettingsControl settingsUc = new SettingsControl(this.configuration);
+            SettingsControl settingsUc = new SettingsControl(this.configuration, RepositoryManager.Instance);
             settingsUc.RequestClose += requestCloseHandler;
             this.ShowRequestCloseControl(settingsUc, this.panel4);
         }
@@ -2490,18 +2490,18 @@ namespace StartComp.Forms
             EventHandler<RequestCloseEventArgs> requestCloseHandler = null;
             requestCloseHandler = (s, ea) =>
                 {
-                    NoteControl noteUc = ea.CloseControl as NoteControl;
-                    if (noteUc != null)
+                    NoteControl closeControl = ea.CloseControl as NoteControl;
+                    if (closeControl != null)
                     {
                         if (ea.CloseResult == DialogResult.OK)
                         {
-                            RepositoryItemNotes item = new RepositoryItemNotes(noteUc.NoteName, Guid.NewGuid(), DateTime.Now, DateTime.Now, noteUc.NoteContent);
+                            RepositoryItemNotes item = new RepositoryItemNotes(closeControl.NoteName, Guid.NewGuid(), DateTime.Now, DateTime.Now, closeControl.NoteContent);
 
                             RepositoryManager.Instance.GetBaseRepository(Repository.Notes).WriteRepositoryItem(item);
                             this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
                         }
 
-                        this.CloseRequestCloseControl(noteUc, requestCloseHandler);
+                        this.CloseRequestCloseControl(closeControl, requestCloseHandler);
                     }
                 };
 
@@ -2523,20 +2523,20 @@ namespace StartComp.Forms
                         EventHandler<RequestCloseEventArgs> requestCloseHandler = null;
                         requestCloseHandler = (s, ea) =>
                             {
-                                NoteControl noteUc = ea.CloseControl as NoteControl;
-                                if (noteUc != null)
+                                NoteControl closeControl = ea.CloseControl as NoteControl;
+                                if (closeControl != null)
                                 {
                                     if (ea.CloseResult == DialogResult.OK)
                                     {
-                                        item.Text = noteUc.NoteName;
-                                        item.Content = noteUc.NoteContent;
+                                        item.Text = closeControl.NoteName;
+                                        item.Content = closeControl.NoteContent;
                                         item.ModifiedTime = DateTime.Now;
 
                                         RepositoryManager.Instance.GetBaseRepository(Repository.Notes).WriteRepositoryItem(item);
                                         this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
                                     }
 
-                                    this.CloseRequestCloseControl(noteUc, requestCloseHandler);
+                                    this.CloseRequestCloseControl(closeControl, requestCloseHandler);
                                 }
                             };
 

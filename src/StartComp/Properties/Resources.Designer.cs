@@ -826,6 +826,12 @@ namespace StartComp.Properties {
             }
         }
         
+        internal static string loadingUserInterface {
+            get {
+                return ResourceManager.GetString("loadingUserInterface", resourceCulture);
+            }
+        }
+        
         internal static string locker {
             get {
                 return ResourceManager.GetString("locker", resourceCulture);

@@ -13,6 +13,7 @@ namespace StartComp.Tools
 		/// </summary>
 		private const int VistaMajorVersion = 6;
 		private const int SevenMinorVersion = 1;
+		private const int EightMinorVersion = 2;
 
 		/// <summary>
 		/// Returns true if OS is Vista or later.
@@ -57,6 +58,18 @@ namespace StartComp.Tools
 				}
 				
 				return true;
+			}
+		}
+
+		/// <summary>
+		/// Returns true if OS is Eight (6.2) or later.
+		/// </summary>
+		public static bool IsEightOrBetter
+		{
+			get
+			{
+				return Environment.OSVersion.Platform == PlatformID.Win32NT &&
+				       Environment.OSVersion.Version >= new Version(VistaMajorVersion, EightMinorVersion);
 			}
 		}
 

@@ -36,6 +36,14 @@ namespace StartComp.Tools
 		}
 
 		/// <summary>
+		/// Returns the name a shortcut is shown with: its file name without the .lnk extension.
+		/// </summary>
+		public static string GetNameFromLnk(string fileName)
+		{
+			return System.IO.Path.GetFileNameWithoutExtension(fileName);
+		}
+
+		/// <summary>
 		/// Shows the Windows properties dialogbox for a file supplied as args
 		/// </summary>
 		/// <param name="fileName">The file whose properties need to be shown.</param>

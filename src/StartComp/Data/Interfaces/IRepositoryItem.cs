@@ -57,5 +57,7 @@ namespace StartComp.Data.Interfaces
         /// Gets or sets the original number of the item.
         /// </summary>
         Int32 OriginalNumber { get; set; }
+
+        Boolean ContainsText(String upperCaseText);
     }
 }

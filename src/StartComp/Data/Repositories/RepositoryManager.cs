@@ -17,11 +17,20 @@ namespace StartComp.Data.Repositories
     {
         private Dictionary<Repository, IRepository> baseRepositories = new Dictionary<Repository, IRepository>();
         private Dictionary<Guid, IRepository> customRepositories = new Dictionary<Guid, IRepository>();
+        private static RepositoryManager instance;
 
 
         public RepositoryManager()
         {
             this.LoadRepositories();
+        }
+
+        /// <summary>
+        /// The manager shared by the whole application, created on first use.
+        /// </summary>
+        public static RepositoryManager Instance
+        {
+            get { return instance ?? (instance = new RepositoryManager()); }
         }
 
         public Dictionary<Repository, IRepository> BaseRepositories

@@ -247,6 +247,14 @@ namespace StartComp.Data.RepositoryItems
             set { originalNumber = value; }
         }
         #endregion
+
+        /// <summary>
+        /// Tells whether the upper-cased text occurs in the item's text, ignoring its case.
+        /// </summary>
+        public bool ContainsText(string upperCaseText)
+        {
+            return text.ToUpperInvariant().Contains(upperCaseText);
+        }
     }
     #endregion
 }
