@@ -38,7 +38,7 @@ namespace StartComp.Data.Repositories
         #region IRepository Methods
 
         /// <summary>
-        /// Builds a fixed list of sixteen folders on every call and reads nothing from the
+        /// Builds a fixed list of up to sixteen folders on every call and reads nothing from the
         /// registry. The items fall into three runs by their first number: 0 for the current user's
         /// folders, 1 for the public (common) folders, 2 for program and system folders. The second
         /// number counts 0 to 15 in list order.
@@ -48,42 +48,37 @@ namespace StartComp.Data.Repositories
             List<IRepositoryItem> itemList = new List<IRepositoryItem>();
 
             // Environment special folders with names.
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfApplicationData, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)), 0, 0));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfDesktop, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory)), 0, 1));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfDocuments, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.Personal)), 0, 2));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfMusic, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.MyMusic)), 0, 3));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfPictures, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.MyPictures)), 0, 4));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfVideos, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.MyVideos)), 0, 5));
+            AddFolder(itemList, Resources.sfApplicationData, Environment.SpecialFolder.ApplicationData, 0, 0);
+            AddFolder(itemList, Resources.sfDesktop, Environment.SpecialFolder.DesktopDirectory, 0, 1);
+            AddFolder(itemList, Resources.sfDocuments, Environment.SpecialFolder.Personal, 0, 2);
+            AddFolder(itemList, Resources.sfMusic, Environment.SpecialFolder.MyMusic, 0, 3);
+            AddFolder(itemList, Resources.sfPictures, Environment.SpecialFolder.MyPictures, 0, 4);
+            AddFolder(itemList, Resources.sfVideos, Environment.SpecialFolder.MyVideos, 0, 5);
             // The public folders reuse the user folder labels, so only the group heading tells the
             // two desktops, document folders and so on apart.
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfDesktop, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory)), 1, 6));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfDocuments, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments)), 1, 7));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfMusic, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonMusic)), 1, 8));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfPictures, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonPictures)), 1, 9));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfVideos, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.CommonVideos)), 1, 10));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfProgramFiles, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles)), 2, 11));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfProgramFilesX86, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86)), 2, 12));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfSystem, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.System)), 2, 13));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfSystemX86, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.SystemX86)), 2, 14));
-            itemList.Add(new RepositoryItemSpecialFolders(Resources.sfWindows, new FileInfo(
-                Environment.GetFolderPath(Environment.SpecialFolder.Windows)), 2, 15));
+            AddFolder(itemList, Resources.sfDesktop, Environment.SpecialFolder.CommonDesktopDirectory, 1, 6);
+            AddFolder(itemList, Resources.sfDocuments, Environment.SpecialFolder.CommonDocuments, 1, 7);
+            AddFolder(itemList, Resources.sfMusic, Environment.SpecialFolder.CommonMusic, 1, 8);
+            AddFolder(itemList, Resources.sfPictures, Environment.SpecialFolder.CommonPictures, 1, 9);
+            AddFolder(itemList, Resources.sfVideos, Environment.SpecialFolder.CommonVideos, 1, 10);
+            AddFolder(itemList, Resources.sfProgramFiles, Environment.SpecialFolder.ProgramFiles, 2, 11);
+            AddFolder(itemList, Resources.sfProgramFilesX86, Environment.SpecialFolder.ProgramFilesX86, 2, 12);
+            AddFolder(itemList, Resources.sfSystem, Environment.SpecialFolder.System, 2, 13);
+            AddFolder(itemList, Resources.sfSystemX86, Environment.SpecialFolder.SystemX86, 2, 14);
+            AddFolder(itemList, Resources.sfWindows, Environment.SpecialFolder.Windows, 2, 15);
 
             return itemList.ToArray();
+        }
+
+        /// <summary>
+        /// Adds one special folder. Mono has no public and system folders and gives an empty path
+        /// for them, which FileInfo refuses; those folders are left out.
+        /// </summary>
+        private static void AddFolder(List<IRepositoryItem> itemList, string text, Environment.SpecialFolder folder, int groupDescriptor, int originalNumber) {
+            string path = Environment.GetFolderPath(folder);
+            if (path.Length > 0) {
+                itemList.Add(new RepositoryItemSpecialFolders(text, new FileInfo(path), groupDescriptor, originalNumber));
+            }
         }
 
         public void WriteRepositoryItem(IRepositoryItem repositoryItem) {
