@@ -73,7 +73,7 @@ namespace StartComp.Forms {
 			this.Padding = new System.Windows.Forms.Padding(0, 0, 12, 12);
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = Resources.info;
 
 			this.tableLayoutPanel.ResumeLayout(false);
