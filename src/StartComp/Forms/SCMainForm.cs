@@ -776,20 +776,17 @@ namespace StartComp.Forms {
 					}
 				}
 
-				// The shown list is rebuilt only when the number of matches differs from the
-				// number of items shown now.
-				if(this.ListView.Items.Count != filteredItems.Count) {
-					this.ListView.Groups.Clear();
-					this.ListView.Items.Clear();
+				// The shown list is rebuilt from the matches every time the filter runs.
+				this.ListView.Groups.Clear();
+				this.ListView.Items.Clear();
 
-					foreach(ListViewItemEx item in filteredItems) {
-						// Groups are added lazily, so only groups that still hold a match appear
-						// while filtering.
-						if(!this.ListView.Groups.Contains(item.Group)) {
-							this.ListView.Groups.Add(item.Group);
-						}
-						this.ListView.Items.Add((ListViewItemEx)item.Clone());
+				foreach(ListViewItemEx item in filteredItems) {
+					// Groups are added lazily, so only groups that still hold a match appear
+					// while filtering.
+					if(!this.ListView.Groups.Contains(item.Group)) {
+						this.ListView.Groups.Add(item.Group);
 					}
+					this.ListView.Items.Add((ListViewItemEx)item.Clone());
 				}
 			}
 			else {
@@ -1846,12 +1843,14 @@ namespace StartComp.Forms {
 		}
 
 		void ListViewDragEnter(object sender, DragEventArgs e) {
-			// Adding by drag and drop is refused in read-only views.
+			// Adding by drag and drop is refused in views that store no program items.
 			switch(this.ActiveViewMode) {
 			case Repository.Favorites:
 			case Repository.Devices:
+			case Repository.SpecialFolders:
 			case Repository.WinTools:
 			case Repository.Feeds:
+			case Repository.Notes:
 				return;
 			}
 
@@ -1878,8 +1877,10 @@ namespace StartComp.Forms {
 			switch(this.ActiveViewMode) {
 			case Repository.Favorites:
 			case Repository.Devices:
+			case Repository.SpecialFolders:
 			case Repository.WinTools:
 			case Repository.Feeds:
+			case Repository.Notes:
 				return;
 			}
 

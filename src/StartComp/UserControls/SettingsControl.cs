@@ -114,20 +114,20 @@ namespace StartComp.UserControls
                 cb.Click += this.CheckBoxClicked;
             }
 
-            // Loading marks every visible group Checked and every hidden group Unchecked.
-            // GetStartupRepository then forces the startup group to Checked as well.
-            this.cbVisFavorites.CheckState = this.repositoryManager.BaseRepositories[Repository.Favorites].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisDevices.CheckState = this.repositoryManager.BaseRepositories[Repository.Devices].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisSpecialFolders.CheckState = this.repositoryManager.BaseRepositories[Repository.SpecialFolders].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisWinTools.CheckState = this.repositoryManager.BaseRepositories[Repository.WinTools].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisFeeds.CheckState = this.repositoryManager.BaseRepositories[Repository.Feeds].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisNotes.CheckState = this.repositoryManager.BaseRepositories[Repository.Notes].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisUtilities.CheckState = this.repositoryManager.BaseRepositories[Repository.Utilities].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisDevelopment.CheckState = this.repositoryManager.BaseRepositories[Repository.Development].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisGames.CheckState = this.repositoryManager.BaseRepositories[Repository.Games].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisInternet.CheckState = this.repositoryManager.BaseRepositories[Repository.Internet].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisMultimedia.CheckState = this.repositoryManager.BaseRepositories[Repository.Multimedia].IsVisible ? CheckState.Checked : CheckState.Unchecked;
-            this.cbVisOffice.CheckState = this.repositoryManager.BaseRepositories[Repository.Office].IsVisible ? CheckState.Checked : CheckState.Unchecked;
+            // Loading marks every visible group Indeterminate and every hidden group Unchecked.
+            // GetStartupRepository then marks the startup group Checked.
+            this.cbVisFavorites.CheckState = this.repositoryManager.BaseRepositories[Repository.Favorites].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisDevices.CheckState = this.repositoryManager.BaseRepositories[Repository.Devices].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisSpecialFolders.CheckState = this.repositoryManager.BaseRepositories[Repository.SpecialFolders].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisWinTools.CheckState = this.repositoryManager.BaseRepositories[Repository.WinTools].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisFeeds.CheckState = this.repositoryManager.BaseRepositories[Repository.Feeds].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisNotes.CheckState = this.repositoryManager.BaseRepositories[Repository.Notes].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisUtilities.CheckState = this.repositoryManager.BaseRepositories[Repository.Utilities].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisDevelopment.CheckState = this.repositoryManager.BaseRepositories[Repository.Development].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisGames.CheckState = this.repositoryManager.BaseRepositories[Repository.Games].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisInternet.CheckState = this.repositoryManager.BaseRepositories[Repository.Internet].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisMultimedia.CheckState = this.repositoryManager.BaseRepositories[Repository.Multimedia].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
+            this.cbVisOffice.CheckState = this.repositoryManager.BaseRepositories[Repository.Office].IsVisible ? CheckState.Indeterminate : CheckState.Unchecked;
             this.GetStartupRepository();
 
             // Each custom group is copied into a new RepositoryCustom. Edits in the list then
@@ -259,6 +259,7 @@ namespace StartComp.UserControls
                 }
                 else
                 {
+                    repo.Name = item.Text;
                     this.repositoryManager.CustomRepositories.Add(repo.RepositoryGuid, repo);
                 }
             }
@@ -601,12 +602,14 @@ namespace StartComp.UserControls
                     StartComp.Data.SCConfiguration.Wipe();
 
                     // After the wipe, the stored settings are gone. configData is replaced by
-                    // defaults that keep only the minimum size, and OkButtonClicked is not run, so
-                    // the panel's own edits are dropped.
+                    // defaults that keep only the minimum size, the manager by one read from the
+                    // wiped registry, and OkButtonClicked is not run, so the panel's own edits are
+                    // dropped.
                     this.configData = new SCConfiguration(this.configData.MinWidth, this.configData.MinHeight);
+                    this.repositoryManager = new RepositoryManager();
 
                     // The close is reported as OK, so the host takes the fresh defaults from
-                    // NewConfigData.
+                    // NewConfigData and NewRepositoryManager.
                     if (this.RequestCloseHandler != null)
                     {
                         this.RequestCloseHandler.Invoke(this, new RequestCloseEventArgs(this, DialogResult.OK));
