@@ -8,6 +8,7 @@ using StartComp.Data.Base;
 using StartComp.Data.Repositories;
 using StartComp.Data.RepositoryItems;
 using StartComp.Forms;
+using StartComp.UserControls;
 using Xunit;
 
 namespace StartComp.Tests
@@ -61,6 +62,183 @@ namespace StartComp.Tests
             }
             Open("Windows Tools");
             Assert.Contains(Properties.Resources.winToolsDisplay, Shown);
+        }
+
+        static RepositoryCustom OwnGroup(string name, params string[] items)
+        {
+            var group = new RepositoryCustom(Guid.NewGuid()) { Name = name };
+            foreach (string item in items)
+            {
+                group.WriteRepositoryItem(new RepositoryItem(item, Guid.NewGuid(), group.RepositoryGuid, new FileInfo(Path.GetTempFileName()), "", false));
+            }
+            var manager = new RepositoryManager();
+            manager.CustomRepositories[group.RepositoryGuid].Name = name;
+            manager.SaveRepositories();
+            return group;
+        }
+
+        [Fact]
+        public void SearchBoxFiltersTheListOnEveryChange()
+        {
+            OwnGroup("Office tools", "Excel", "Word");
+            Start();
+            Open("Office tools");
+            SearchBox search = ((SearchListView)Ui.Get(form, "searchListView")).SearchBox;
+
+            search.Text = "e";
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Excel" }));
+            search.Text = "w";
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Word" }));
+            search.Text = "";
+            Ui.WaitFor(() => Shown.Length == 2);
+        }
+
+        [Fact]
+        public void ItemAddedAsFavoriteIsFoundUnderFavorites()
+        {
+            string program = Path.GetTempFileName();
+            Start();
+            Open("Utilities");
+            Ui.Answer(f => f is GroupItemForm, f =>
+            {
+                var item = (GroupItemForm)f;
+                item.UpperText = "Tool";
+                item.LowerText = program;
+                item.VerificationBoxValue = true;
+                item.DialogResult = DialogResult.OK;
+            });
+            Ui.Call(form, "AddItemClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.Contains("Tool"));
+
+            Open("Favorites");
+            Ui.WaitFor(() => Shown.Contains("Tool"));
+        }
+
+        [Fact]
+        public void DroppedProgramIsTakenOnlyWhereProgramsAreStored()
+        {
+            string program = Path.ChangeExtension(Path.GetTempFileName(), ".exe");
+            Start();
+            foreach (string collection in new[] { "Notes", "Special Folders", "Utilities" })
+            {
+                Open(collection);
+                var drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { program }), 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
+                Ui.Call(form, "ListViewDragEnter", List, drag);
+                Assert.Equal(collection == "Utilities" ? DragDropEffects.Link : DragDropEffects.None, drag.Effect);
+            }
+        }
+
+        [Fact]
+        public void SortAndViewMenuOrderTheListAndAreRemembered()
+        {
+            OwnGroup("Letters", "b", "a", "c");
+            Start();
+            Open("Letters");
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "a", "b", "c" }));
+
+            Ui.Call(form, "SortDescendingClicked", form, EventArgs.Empty);
+            Assert.Equal(new[] { "c", "b", "a" }, Shown);
+            Ui.Call(form, "ViewTileClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => List.View == View.Tile);
+            Ui.Call(form, "ListViewColumnClick", List, new ColumnClickEventArgs(0));
+            Assert.Equal(new[] { "a", "b", "c" }, Shown);
+
+            form.Close();
+            var group = new RepositoryManager().CustomRepositories.Values.Single();
+            Assert.Equal(SortOrder.Descending, group.SortOrder);
+            Assert.Equal(View.Tile, group.View);
+        }
+
+        [Fact]
+        public void NotesAreAddedEditedAndRemoved()
+        {
+            Start();
+            Open("Notes");
+            Ui.Call(form, "AddNoteItemClicked", form, EventArgs.Empty);
+            var note = form.Controls.Find("panel4", true)[0].Controls.OfType<NoteControl>().Single();
+            note.NoteName = "Shopping";
+            note.NoteContent = "milk";
+            Ui.Call(note, "FooterRightLeftClicked", note, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Shopping" }));
+
+            List.Items[0].Selected = true;
+            Ui.Call(form, "EditNoteItemClicked", form, EventArgs.Empty);
+            note = form.Controls.Find("panel4", true)[0].Controls.OfType<NoteControl>().Single();
+            Assert.Equal("milk", note.NoteContent);
+            note.NoteName = "Groceries";
+            Ui.Call(note, "FooterRightLeftClicked", note, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Groceries" }));
+
+            List.Items[0].Selected = true;
+            Ui.Press(Properties.Resources.removeNote, "&Yes");
+            Ui.Call(form, "RemoveNoteItemClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.Length == 0);
+        }
+
+        [Fact]
+        public void FeedAddedThroughTheDialogShowsItsEntries()
+        {
+            string rss = Path.GetTempFileName();
+            File.WriteAllText(rss, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>t</title><link>http://localhost/</link><description>d</description>"
+                + "<item><title>Entry</title><link>http://localhost/1</link></item></channel></rss>");
+            Start();
+            Open("Feeds");
+            Ui.Answer(f => f is GroupItemForm, f =>
+            {
+                var item = (GroupItemForm)f;
+                item.UpperText = "News";
+                item.LowerText = new Uri(rss).AbsoluteUri;
+                item.DialogResult = DialogResult.OK;
+            });
+            Ui.Call(form, "AddFeedItemClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Entry" }));
+            Assert.Equal("News", List.Items[0].Group.Header);
+        }
+
+        [Fact]
+        public void DevicesShowFreeAndTotalSize()
+        {
+            Start();
+            Open("Devices");
+            ListViewItem root = List.Items.Cast<ListViewItem>().First(i => i.Text.Contains("/"));
+            Assert.Matches(@"^\d+ (B|KB|MB|GB)$", root.SubItems[1].Text);
+            Assert.Matches(@"^\d+ (B|KB|MB|GB)$", root.SubItems[2].Text);
+        }
+
+        [Fact]
+        public void SystemMenuCommandsOpenHistoryHelpInfoSettingsAndSearch()
+        {
+            Start();
+            Control panel4 = form.Controls.Find("panel4", true)[0];
+            Ui.Send(form, 0x0112, 259);
+            var history = panel4.Controls.OfType<HistoryControl>().Single();
+            Ui.Call(history, "FooterRightRightClicked", history, EventArgs.Empty);
+            Assert.Empty(panel4.Controls.OfType<HistoryControl>());
+
+            Ui.Send(form, 0x0112, 260);
+            Assert.Single(panel4.Controls.OfType<SettingsControl>());
+            Ui.Call(panel4.Controls.OfType<SettingsControl>().Single(), "FooterRightRightClicked", form, EventArgs.Empty);
+
+            Ui.Send(form, 0x0112, 261);
+            Assert.Single(form.Controls.Find("panel1", true)[0].Controls.OfType<SearchControl>());
+
+            Ui.Send(form, 0x0112, 257);
+            Application.OpenForms.OfType<HelpForm>().Single(f => f.Visible).Close();
+
+            bool infoShown = false;
+            Ui.Answer(f => f is AboutForm, f => { infoShown = true; f.Close(); });
+            Ui.Send(form, 0x0112, 256);
+            Assert.True(infoShown);
+        }
+
+        [Fact]
+        public void HotkeyHidesAndShowsTheWindow()
+        {
+            Start();
+            Ui.Send(form, 0x0312, 0);
+            Ui.WaitFor(() => !form.Visible);
+            Ui.Send(form, 0x0312, 0);
+            Ui.WaitFor(() => form.Visible);
         }
     }
 }

@@ -149,9 +149,7 @@ namespace StartComp.Tests
             {
                 Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", null);
             }
-            // The program joins the folder and the name with '\'. libgdiplus writes that path as it
-            // is (MONO_IOMAP does not reach it), so under Mono the file is root/"Pictures\StartCompScreenshot.png".
-            Assert.Single(Directory.GetFiles(root, "*StartCompScreenshot.png", SearchOption.AllDirectories));
+            Assert.True(File.Exists(Path.Combine(root, "Pictures", "StartCompScreenshot.png")));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -57,12 +58,49 @@ namespace StartComp.Tests
             Call(control, "WndProc", message);
         }
 
+        /// <summary>
+        /// Answers the next modal window that matches, as the user would, once it is shown.
+        /// </summary>
+        public static void Answer(Func<Form, bool> match, Action<Form> answer)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Presses the button with the given text in the next window with the given caption.
+        /// </summary>
+        public static void Press(string caption, string button)
+        {
+            Answer(f => f.Text == caption, f => Find<Button>(f, button).PerformClick());
+        }
+
+        public static T Find<T>(Control parent, string text) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T && child.Text.StartsWith(text)) return (T)child;
+                T found = Find<T>(child, text);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         public static void WaitFor(Func<bool> condition)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(20)) throw new TimeoutException();
+                if (watch.Elapsed > TimeSpan.FromSeconds(10)) throw new TimeoutException();
                 Application.DoEvents();
                 Thread.Sleep(10);
             }

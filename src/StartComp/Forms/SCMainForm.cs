@@ -1134,7 +1134,7 @@ namespace StartComp.Forms {
 					// The capture extends 5 pixels beyond each edge of the window. That is why the
 					// bitmap is 10 pixels wider and taller than the bounds.
 					graphics.CopyFromScreen(this.Location.X - 5, this.Location.Y - 5, 0, 0, screenshot.Size);
-					screenshot.Save(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "\\StartCompScreenshot.png");
+					screenshot.Save(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), "StartCompScreenshot.png"));
 				}
 			}
 		}

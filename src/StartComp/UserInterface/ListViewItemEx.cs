@@ -129,12 +129,20 @@ namespace StartComp.UserInterface
 		/// <returns>The copied item.</returns>
 		public override object Clone()
 		{
-			ListViewItemEx innClone;
+			// The copy is built here rather than by the base clone, which under Mono creates a plain
+			// ListViewItem and drops the group. It takes what the program sets on its items.
+			ListViewItemEx innClone = new ListViewItemEx();
+			innClone.Text = Text;
+			for (int index = 1; index < SubItems.Count; index++)
+			{
+				innClone.SubItems.Add(SubItems[index].Text);
+			}
+			innClone.Tag = Tag;
+			innClone.Group = Group;
+			innClone.ImageIndex = ImageIndex;
+			innClone.Font = Font;
+			innClone.Checked = Checked;
 
-			// The base clone creates an instance of the runtime type, so the cast to
-			// ListViewItemEx succeeds.
-			innClone = (ListViewItemEx)base.Clone();
-			
 			return innClone;
 		}
 		#endregion
