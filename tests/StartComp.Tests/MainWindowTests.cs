@@ -4,6 +4,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using StartComp.Controls;
+using StartComp.Data;
 using StartComp.Data.Base;
 using StartComp.Data.Repositories;
 using StartComp.Data.RepositoryItems;
@@ -72,7 +73,7 @@ namespace StartComp.Tests
                 group.WriteRepositoryItem(new RepositoryItem(item, Guid.NewGuid(), group.RepositoryGuid, new FileInfo(Path.GetTempFileName()), "", false));
             }
             var manager = new RepositoryManager();
-            manager.CustomRepositories[group.RepositoryGuid].Name = name;
+            manager.CustomRepositories[group.RepositoryGuid] = group;
             manager.SaveRepositories();
             return group;
         }
@@ -239,6 +240,103 @@ namespace StartComp.Tests
             Ui.WaitFor(() => !form.Visible);
             Ui.Send(form, 0x0312, 0);
             Ui.WaitFor(() => form.Visible);
+        }
+
+        SettingsControl OpenSettings()
+        {
+            Ui.Send(form, 0x0112, 260);
+            return form.Controls.Find("panel4", true)[0].Controls.OfType<SettingsControl>().Single();
+        }
+
+        void PressOk(SettingsControl settings)
+        {
+            Ui.Call(settings, "FooterRightLeftClicked", settings, EventArgs.Empty);
+            Ui.WaitFor(() => List.Columns.Count > 0);
+        }
+
+        static T Child<T>(Control parent, string name) where T : Control
+        {
+            return (T)Ui.Get(parent, name);
+        }
+
+        [Fact]
+        public void SettingsKeepTheStartCollectionAndStoreChangedValues()
+        {
+            var stored = new SCConfiguration(640, 480) { StartupRepository = Repository.Notes };
+            stored.WriteConfiguration();
+            Start();
+            SettingsControl settings = OpenSettings();
+            var feeds = Child<CheckBox>(settings, "cbVisFeeds");
+            Ui.Call(settings, "CheckBoxClicked", feeds, EventArgs.Empty);
+            Assert.Equal(CheckState.Unchecked, feeds.CheckState);
+            Child<MaskedTextBox>(settings, "tbAppWidth").Text = "700";
+            PressOk(settings);
+
+            var reread = new SCConfiguration(640, 480);
+            Assert.Equal(Repository.Notes, reread.StartupRepository);
+            Assert.Equal(700, reread.Width);
+            Assert.Equal(700, form.Width);
+            Assert.False(new RepositoryManager().GetBaseRepository(Repository.Feeds).IsVisible);
+        }
+
+        [Fact]
+        public void OwnGroupIsCreatedNamedGivenAnIconAndHidden()
+        {
+            Start();
+            SettingsControl settings = OpenSettings();
+            Child<TabControl>(settings, "tabControl1").SelectedIndex = 1;
+            var groups = Child<ListView>(settings, "lvUsrGroups");
+            Ui.Call(settings, "AddUserGroupClicked", settings, EventArgs.Empty);
+            groups.Items[0].Text = "Tools";
+            groups.Items[0].Selected = true;
+            Ui.Call(settings, "OpenIconClicked", settings, EventArgs.Empty);
+            var chooser = settings.Parent.Controls.OfType<IconChooseControl>().Single();
+            Child<TextBox>(chooser, "tbIconFile").Text = "/bin/sh";
+            Child<NumericUpDown>(chooser, "nudIconIndex").Value = 2;
+            Ui.Call(chooser, "FooterRightLeftClicked", chooser, EventArgs.Empty);
+            Child<TextBox>(settings, "tbUsrGrpName").Text = "Tools";
+            Ui.Call(settings, "SaveUserGroupClicked", settings, EventArgs.Empty);
+            PressOk(settings);
+
+            Open("Tools");
+            Assert.Equal("/bin/sh,2", new RepositoryManager().CustomRepositories.Values.Single().ImageLink);
+
+            settings = OpenSettings();
+            Child<TabControl>(settings, "tabControl1").SelectedIndex = 1;
+            Child<ListView>(settings, "lvUsrGroups").Items[0].Selected = true;
+            Child<CheckBox>(settings, "cbVisUsrGrp").Checked = false;
+            Ui.Call(settings, "SaveUserGroupClicked", settings, EventArgs.Empty);
+            PressOk(settings);
+            Assert.DoesNotContain(((CommandPane)Ui.Get(form, "commandPane")).Controls.OfType<CommandLink>(), l => l.Text == "Tools");
+        }
+
+        [Fact]
+        public void NewGroupRenamedInTheListKeepsThatName()
+        {
+            Start();
+            SettingsControl settings = OpenSettings();
+            Ui.Call(settings, "AddUserGroupClicked", settings, EventArgs.Empty);
+            Child<ListView>(settings, "lvUsrGroups").Items[0].Text = "Tools";
+            PressOk(settings);
+            Assert.Equal("Tools", new RepositoryManager().CustomRepositories.Values.Single().Name);
+        }
+
+        [Fact]
+        public void WipeLeavesNoOwnGroupsAndDefaultVisibility()
+        {
+            OwnGroup("Tools");
+            var manager = new RepositoryManager();
+            manager.GetBaseRepository(Repository.Games).IsVisible = false;
+            manager.SaveRepositories();
+            Start();
+            SettingsControl settings = OpenSettings();
+            Ui.Press(Properties.Resources.wipeUserAndConfiguration, "&Yes");
+            Ui.Call(settings, "WipeButtonClick", settings, EventArgs.Empty);
+            Ui.WaitFor(() => List.Columns.Count > 0);
+
+            var wiped = new RepositoryManager();
+            Assert.Empty(wiped.CustomRepositories);
+            Assert.True(wiped.GetBaseRepository(Repository.Games).IsVisible);
         }
     }
 }
