@@ -6,4 +6,4 @@ dotnet build tests/StartComp.Tests/StartComp.Tests.csproj -c Release
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # A fresh HOME gives the tests their own Mono registry (~/.mono/registry).
 export HOME="$(mktemp -d)" MONO_IOMAP=all
-xvfb-run -a mono "$runner" tests/StartComp.Tests/bin/Release/net48/StartComp.Tests.dll -noshadow -parallel none
+timeout 900 xvfb-run -a mono "$runner" tests/StartComp.Tests/bin/Release/net48/StartComp.Tests.dll -noshadow -parallel none
