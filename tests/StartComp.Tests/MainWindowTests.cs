@@ -140,7 +140,8 @@ namespace StartComp.Tests
             Ui.Call(form, "SortDescendingClicked", form, EventArgs.Empty);
             Assert.Equal(new[] { "c", "b", "a" }, Shown);
             Ui.Call(form, "ViewTileClicked", form, EventArgs.Empty);
-            Ui.WaitFor(() => List.View == View.Tile);
+            // The rebuild sets the tiles' size last, then gives the cursor back.
+            Ui.WaitFor(() => List.View == View.Tile && List.TileSize.Height == 38 && form.Cursor == Cursors.Default);
             Ui.Call(form, "ListViewColumnClick", List, new ColumnClickEventArgs(0));
             Assert.Equal(new[] { "a", "b", "c" }, Shown);
 

@@ -251,7 +251,7 @@ namespace StartComp.Controls
 			NativeMethods.ListViewGroupState listViewGroupState, bool callRefresh)
 		{
 			int? groupId = GetListViewGroupId(listViewGroup);
-			// The index is only a fallback for IGroupId; wParam uses groupId.Value directly.
+			// The index is the fallback when the group id cannot be read; wParam takes the same id.
 			int groupIdToUse = listViewGroup.ListView.Groups.IndexOf(listViewGroup);
 			NativeMethods.LVGROUP lvGroup = new NativeMethods.LVGROUP();
 			lvGroup.CbSize = Marshal.SizeOf(lvGroup);
@@ -259,7 +259,7 @@ namespace StartComp.Controls
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.State;
 			lvGroup.IGroupId = (groupId.HasValue ? groupId.Value : groupIdToUse);
 			int retVal = NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
-				groupId.Value, ref lvGroup);
+				lvGroup.IGroupId, ref lvGroup);
 			if (callRefresh)
 			{
 				((ListViewEx)listViewGroup.ListView).RefreshListView();
@@ -275,7 +275,7 @@ namespace StartComp.Controls
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.Footer;
 			lvGroup.IGroupId = (groupId.HasValue ? groupId.Value : groupIdToUse);
 			int retVal = NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
-				groupId.Value, ref lvGroup);
+				lvGroup.IGroupId, ref lvGroup);
 			((ListViewEx)listViewGroup.ListView).RefreshListView();
 		}
 		private static bool IsListViewGroupInState(NativeMethods.LVGROUP lvgroup,
