@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/StartComp.Tests/StartComp.Tests.csproj -c Release
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-export MONO_IOMAP=all MONO_CRASH_NOFILE=1
+export MONO_IOMAP=all
 # Mono's libgdiplus and pango now and then crash or hang the test process itself (seen here in
 # about one run of ten, in GdipDeleteFont or pango_shape). Only such a run, ended by a signal or
 # by the timeout, is started again, up to three times; a failing test ends the script at once.
