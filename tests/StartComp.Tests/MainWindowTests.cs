@@ -10,6 +10,7 @@ using StartComp.Data.Repositories;
 using StartComp.Data.RepositoryItems;
 using StartComp.Forms;
 using StartComp.UserControls;
+using StartComp.UserInterface;
 using Xunit;
 
 namespace StartComp.Tests
@@ -54,6 +55,15 @@ namespace StartComp.Tests
         }
 
         [Fact]
+        public void CenterAnchorPlacesTheWindowInTheMiddleOfTheWorkArea()
+        {
+            new SCConfiguration(640, 480) { Width = 700, Height = 500, WindowAnchor = WindowAnchor.Center }.WriteConfiguration();
+            Start();
+            Rectangle area = Screen.AllScreens[0].WorkingArea;
+            Assert.Equal(new Point(area.X + (area.Width - 700) / 2, area.Y + (area.Height - 500) / 2), form.Location);
+        }
+
+        [Fact]
         public void EachBuiltInCollectionOpensFromTheCommandPane()
         {
             Start();
@@ -79,7 +89,7 @@ namespace StartComp.Tests
         }
 
         [Fact]
-        public void SearchBoxFiltersTheListOnEveryChange()
+        public void SearchBoxFiltersTheListOnEveryChangeAndAnEditShowsTheWholeList()
         {
             OwnGroup("Office tools", "Excel", "Word");
             Start();
@@ -88,10 +98,19 @@ namespace StartComp.Tests
 
             search.Text = "e";
             Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Excel" }));
-            search.Text = "w";
-            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Word" }));
             search.Text = "";
             Ui.WaitFor(() => Shown.Length == 2);
+            search.Text = "w";
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Word" }));
+            Ui.Answer(f => f is GroupItemForm, f =>
+            {
+                var item = (GroupItemForm)f;
+                item.UpperText = "Writer";
+                item.LowerText = Path.GetTempFileName();
+                item.DialogResult = DialogResult.OK;
+            });
+            Ui.Call(form, "AddUsrItemClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.Length == 3 && search.Text == "");
         }
 
         [Fact]
@@ -178,9 +197,9 @@ namespace StartComp.Tests
         }
 
         [Fact]
-        public void FeedAddedThroughTheDialogShowsItsEntries()
+        public void FeedAddedOrGivenAnotherAddressShowsItsEntries()
         {
-            string rss = Path.GetTempFileName();
+            string rss = Path.GetTempFileName(), rss2 = Path.GetTempFileName();
             File.WriteAllText(rss, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>t</title><link>http://localhost/</link><description>d</description>"
                 + "<item><title>Entry</title><link>http://localhost/1</link></item></channel></rss>");
             Start();
@@ -195,6 +214,16 @@ namespace StartComp.Tests
             Ui.Call(form, "AddFeedItemClicked", form, EventArgs.Empty);
             Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Entry" }));
             Assert.Equal("News", List.Items[0].Group.Header);
+
+            File.WriteAllText(rss2, File.ReadAllText(rss).Replace("Entry", "Other"));
+            List.Items[0].Selected = true;
+            Ui.Answer(f => f is GroupItemForm, f =>
+            {
+                ((GroupItemForm)f).LowerText = new Uri(rss2).AbsoluteUri;
+                f.DialogResult = DialogResult.OK;
+            });
+            Ui.Call(form, "EditFeedItemClicked", form, EventArgs.Empty);
+            Ui.WaitFor(() => Shown.SequenceEqual(new[] { "Other" }));
         }
 
         [Fact]

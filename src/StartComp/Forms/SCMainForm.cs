@@ -517,10 +517,9 @@ namespace StartComp.Forms {
 				location.Y -= this.configuration.Height + this.configuration.HorDistance + 5;
 				break;
 			case WindowAnchor.Center:
-				// Center offsets from the work-area origin by half the window size plus the
-				// distances. It does not subtract from the work-area centre.
-				location.X += this.configuration.Width / 2 + this.configuration.VerDistance;
-				location.Y += this.configuration.Height / 2 + this.configuration.HorDistance;
+				// Center places the window in the middle of the work area, plus the distances.
+				location.X += (screen.WorkingArea.Width - this.configuration.Width) / 2 + this.configuration.VerDistance;
+				location.Y += (screen.WorkingArea.Height - this.configuration.Height) / 2 + this.configuration.HorDistance;
 				break;
 			}
 
@@ -1433,7 +1432,7 @@ namespace StartComp.Forms {
 				if(this.ShowDialogModal(itemForm) == DialogResult.OK && itemForm.IsEnteredValueValidExeFile) {
 					IRepositoryItem repositoryItem = new RepositoryItem(itemForm.UpperText, Guid.NewGuid(), RepositoryInfo.StdRepositoriesDictEG[this.ActiveViewMode], new FileInfo(itemForm.LowerText), itemForm.LowestText, itemForm.VerificationBoxValue);
 					this.repositoryManager.GetBaseRepository(this.ActiveViewMode).WriteRepositoryItem(repositoryItem);
-					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 				}
 			}
 		}
@@ -1461,7 +1460,7 @@ namespace StartComp.Forms {
 								repositoryItem.ItemLinkArguments = itemForm.LowestText;
 								repositoryItem.IsFavorite = itemForm.VerificationBoxValue;
 								this.repositoryManager.GetBaseRepository(this.ActiveViewMode).WriteRepositoryItem(repositoryItem);
-								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 							}
 						}
 					}
@@ -1487,7 +1486,7 @@ namespace StartComp.Forms {
 
 						if(this.ShowTaskDialogModal(taskDialog) == TaskDialogResult.Yes) {
 							this.repositoryManager.GetBaseRepository(this.ActiveViewMode).DeleteRepositoryItem((IRepositoryItem)item.Tag);
-							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 						}
 					}
 				}
@@ -1505,7 +1504,7 @@ namespace StartComp.Forms {
 				if(this.ShowDialogModal(itemForm) == DialogResult.OK && itemForm.IsEnteredValueValidExeFile) {
 					IRepositoryItem repositoryItem = new RepositoryItem(itemForm.UpperText, Guid.NewGuid(), this.UserRepoGuid, new FileInfo(itemForm.LowerText), itemForm.LowestText, itemForm.VerificationBoxValue);
 					this.repositoryManager.GetCustomRepository(this.UserRepoGuid).WriteRepositoryItem(repositoryItem);
-					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 				}
 			}
 		}
@@ -1533,7 +1532,7 @@ namespace StartComp.Forms {
 								repositoryItem.ItemLinkArguments = itemForm.LowestText;
 								repositoryItem.IsFavorite = itemForm.VerificationBoxValue;
 								this.repositoryManager.GetCustomRepository(this.UserRepoGuid).WriteRepositoryItem(repositoryItem);
-								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 							}
 						}
 					}
@@ -1559,7 +1558,7 @@ namespace StartComp.Forms {
 
 						if(this.ShowTaskDialogModal(taskDialog) == TaskDialogResult.Yes) {
 							this.repositoryManager.GetCustomRepository(this.UserRepoGuid).DeleteRepositoryItem((IRepositoryItem)item.Tag);
-							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 						}
 					}
 				}
@@ -1573,7 +1572,7 @@ namespace StartComp.Forms {
 
 				if(this.ShowDialogModal(itemForm) == DialogResult.OK && itemForm.IsEnteredValueValidUri) {
 					this.repositoryManager.GetBaseRepository(Repository.Feeds).WriteRepositoryItem(new RepositoryItem(itemForm.UpperText, new Uri(itemForm.LowerText)));
-					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+					this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 				}
 			}
 		}
@@ -1596,7 +1595,7 @@ namespace StartComp.Forms {
 								feedItem.Text = itemForm.UpperText;
 								feedItem.ItemUri = new Uri(itemForm.LowerText);
 								this.repositoryManager.GetBaseRepository(Repository.Feeds).WriteRepositoryItem(feedItem);
-								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete, true));
 							}
 						}
 					}
@@ -1624,7 +1623,7 @@ namespace StartComp.Forms {
 
 							if(this.ShowTaskDialogModal(taskDialog) == TaskDialogResult.Yes) {
 								this.repositoryManager.GetBaseRepository(Repository.Feeds).DeleteRepositoryItem(feedItem);
-								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+								this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 							}
 						}
 					}
@@ -1644,7 +1643,7 @@ namespace StartComp.Forms {
 					if(ea.CloseResult == DialogResult.OK) {
 						// Creation and modified times both start at the same current time.
 						this.repositoryManager.GetBaseRepository(Repository.Notes).WriteRepositoryItem(new RepositoryItemNotes(closeControl.NoteName, Guid.NewGuid(), DateTime.Now, DateTime.Now, closeControl.NoteContent));
-						this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+						this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 					}
 					this.CloseRequestCloseControl(closeControl);
 				}
@@ -1670,7 +1669,7 @@ namespace StartComp.Forms {
 									// Editing a note updates only its modified time.
 									repositoryItem.ModifiedTime = DateTime.Now;
 									this.repositoryManager.GetBaseRepository(Repository.Notes).WriteRepositoryItem(repositoryItem);
-									this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+									this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 								}
 								this.CloseRequestCloseControl(closeControl);
 							}
@@ -1699,7 +1698,7 @@ namespace StartComp.Forms {
 
 						if(this.ShowTaskDialogModal(taskDialog) == TaskDialogResult.Yes) {
 							this.repositoryManager.GetBaseRepository(Repository.Notes).DeleteRepositoryItem((IRepositoryItem)item.Tag);
-							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+							this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 						}
 					}
 				}
@@ -1919,7 +1918,7 @@ namespace StartComp.Forms {
 						else {
 							this.ActiveRepository.WriteRepositoryItem(new RepositoryItem(itemForm.UpperText, Guid.NewGuid(), RepositoryInfo.StdRepositoriesDictEG[this.ActiveViewMode], new FileInfo(itemForm.LowerText), itemForm.LowestText, itemForm.VerificationBoxValue));
 						}
-						this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.AllListViewComplete));
+						this.PrepareUIForViewMode(new UIThreadTag(this.ActiveViewMode, UIPart.SearchBox | UIPart.AllListViewComplete));
 					}
 				}
 			}

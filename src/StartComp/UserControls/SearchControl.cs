@@ -410,9 +410,9 @@ namespace StartComp.UserControls
                     searchWorker.Tag = searchThreadTag;
                     searchWorker.WorkerReportsProgress = true;
                     searchWorker.WorkerSupportsCancellation = true;
-                    // DoWork and RunWorkerCompleted are attached on every start and detached in
-                    // SearchWorkerRunWorkerCompleted. Without the detach, a second run would fire
-                    // these handlers twice.
+                    // DoWork, ProgressChanged and RunWorkerCompleted are attached on every start and
+                    // detached in SearchWorkerRunWorkerCompleted. Without the detach, a second run
+                    // would fire these handlers twice.
                     searchWorker.DoWork += SearchWorkerDoWork;
                     searchWorker.ProgressChanged += SearchWorkerProgressChanged;
                     searchWorker.RunWorkerCompleted += SearchWorkerRunWorkerCompleted;
@@ -480,6 +480,7 @@ namespace StartComp.UserControls
                 // These must mirror the subscriptions made in StartClicked, so the next start
                 // begins with a single handler of each kind.
                 bw.DoWork -= SearchWorkerDoWork;
+                bw.ProgressChanged -= SearchWorkerProgressChanged;
                 bw.RunWorkerCompleted -= SearchWorkerRunWorkerCompleted;
             }
             // ReSharper restore PossibleNullReferenceException
