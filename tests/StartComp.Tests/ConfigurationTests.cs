@@ -1,9 +1,12 @@
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using StartComp.Data;
 using StartComp.Data.Base;
+using StartComp.Data.Repositories;
 using StartComp.Forms;
+using StartComp.UserControls;
 using StartComp.UserInterface;
 using Xunit;
 
@@ -32,6 +35,26 @@ namespace StartComp.Tests
             Assert.Equal(NativeMethods.MOD.SHIFT, reread.HotKeyModifier2);
             Assert.Equal(new CultureInfo("de-DE"), SCConfiguration.GetCulture());
             Assert.False(SCConfiguration.GetCheckForUpdatesOnStart());
+        }
+
+        [Fact]
+        public void DeutschChosenInTheSettingsShowsGermanTexts()
+        {
+            SCConfiguration.SetCultureIndex(1);
+            CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+            Thread.CurrentThread.CurrentUICulture = SCConfiguration.GetCulture();
+            try
+            {
+                Assert.Equal("Einstellungen", Properties.Resources.settings);
+                using (var settings = new SettingsControl(new SCConfiguration(640, 480), new RepositoryManager()))
+                {
+                    Assert.Equal("Allgemein", ((TabPage)Ui.Get(settings, "tabPage1")).Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = before;
+            }
         }
 
         [Fact]
