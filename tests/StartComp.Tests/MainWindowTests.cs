@@ -48,6 +48,8 @@ namespace StartComp.Tests
         [Fact]
         public void StartsAtTheConfiguredCornerWithFavorites()
         {
+            // The stored monitor has since been unplugged: the window goes to the first one.
+            new SCConfiguration(640, 480) { ScreenToShow = Screen.AllScreens.Length }.WriteConfiguration();
             Start();
             Rectangle area = Screen.AllScreens[0].WorkingArea;
             Assert.Equal(new Point(area.Right - 640 - 5, area.Bottom - 480 - 5), form.Location);
@@ -163,6 +165,10 @@ namespace StartComp.Tests
             Ui.WaitFor(() => List.View == View.Tile && List.TileSize.Height == 38 && form.Cursor == Cursors.Default);
             Ui.Call(form, "ListViewColumnClick", List, new ColumnClickEventArgs(0));
             Assert.Equal(new[] { "a", "b", "c" }, Shown);
+            // A tile list whose tile width was never set shows one tile per row.
+            var unsized = new ListViewEx { View = View.Tile, TileHeight = 38 };
+            unsized.RefreshListView();
+            Assert.Equal(unsized.Width - 4 - SystemInformation.VerticalScrollBarWidth, unsized.TileSize.Width);
 
             form.Close();
             var group = new RepositoryManager().CustomRepositories.Values.Single();
@@ -248,6 +254,14 @@ namespace StartComp.Tests
 
             Ui.Send(form, 0x0112, 260);
             Assert.Single(panel4.Controls.OfType<SettingsControl>());
+            // The list is dimmed under a snapshot of itself; the search box lies one pixel down
+            // in its panel, and its snapshot still reaches the bottom row.
+            var dimmed = (Control)Ui.Get(Ui.Get(form, "searchListView"), "searchBoxOverlayPanel");
+            using (var shot = new Bitmap(dimmed.Width, dimmed.Height))
+            {
+                dimmed.DrawToBitmap(shot, new Rectangle(Point.Empty, dimmed.Size));
+                Assert.Equal(255, shot.GetPixel(0, dimmed.Height - 1).A);
+            }
             Ui.Call(panel4.Controls.OfType<SettingsControl>().Single(), "FooterRightRightClicked", form, EventArgs.Empty);
 
             Ui.Send(form, 0x0112, 261);
@@ -295,6 +309,8 @@ namespace StartComp.Tests
             var stored = new SCConfiguration(640, 480) { StartupRepository = Repository.Notes };
             stored.WriteConfiguration();
             Start();
+            // The monitor the window was on is unplugged while it runs.
+            ((SCConfiguration)Ui.Get(form, "configuration")).ScreenToShow = Screen.AllScreens.Length;
             SettingsControl settings = OpenSettings();
             var feeds = Child<CheckBox>(settings, "cbVisFeeds");
             Ui.Call(settings, "CheckBoxClicked", feeds, EventArgs.Empty);
@@ -305,6 +321,7 @@ namespace StartComp.Tests
             var reread = new SCConfiguration(640, 480);
             Assert.Equal(Repository.Notes, reread.StartupRepository);
             Assert.Equal(700, reread.Width);
+            Assert.Equal(0, reread.ScreenToShow);
             Assert.Equal(700, form.Width);
             Assert.False(new RepositoryManager().GetBaseRepository(Repository.Feeds).IsVisible);
         }
@@ -354,6 +371,8 @@ namespace StartComp.Tests
         [Fact]
         public void WipeLeavesNoOwnGroupsAndDefaultVisibility()
         {
+            // Nothing is stored yet: the wipe finds nothing to delete and goes on.
+            SCConfiguration.Wipe();
             OwnGroup("Tools");
             var manager = new RepositoryManager();
             manager.GetBaseRepository(Repository.Games).IsVisible = false;

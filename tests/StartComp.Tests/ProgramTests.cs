@@ -115,7 +115,8 @@ namespace StartComp.Tests
                     while (server.IsListening)
                     {
                         HttpListenerContext context = server.GetContext();
-                        byte[] body = Encoding.UTF8.GetBytes("<versioninfo><latestversion>" + latest + "</latestversion></versioninfo>");
+                        byte[] body = Encoding.UTF8.GetBytes("<versioninfo><latestversion>" + latest + "</latestversion>"
+                            + "<latestversionurl>http://127.0.0.1:" + port + "/SetupStartComp.exe</latestversionurl></versioninfo>");
                         context.Response.OutputStream.Write(body, 0, body.Length);
                         context.Response.Close();
                     }
@@ -129,6 +130,8 @@ namespace StartComp.Tests
                 latest = "99.0.0.0";
                 var dialogs = Answering(skip, () => { VersionChecker.CheckForUpdates(uri); VersionChecker.CheckForUpdates(uri); });
                 Assert.StartsWith(Resources.updateCaption, Assert.Single(dialogs));
+                // A setup offered over plain http is not downloaded and run.
+                Assert.DoesNotContain(StrHlp.FormatCC(Resources.updateYesAuto, "\n"), dialogs[0]);
                 Assert.False(VersionChecker.IsUpToDate(ref title, ref text));
                 Assert.Equal(Resources.updateInformationTitleOutdated, title);
             }

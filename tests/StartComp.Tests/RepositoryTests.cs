@@ -74,7 +74,8 @@ namespace StartComp.Tests
         {
             string rss = Path.GetTempFileName();
             File.WriteAllText(rss, "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>News</title><link>http://localhost/</link><description>d</description>"
-                + "<item><title>First</title><link>http://localhost/1</link></item><item><title>Second</title><link>http://localhost/2</link></item></channel></rss>");
+                + "<item><title>First</title><link>http://localhost/1</link></item><item><title>Second</title><link>http://localhost/2</link></item>"
+                + "<item><title>No link</title></item><item><description>No title</description></item></channel></rss>");
             var feeds = new RepositoryFeeds();
             feeds.WriteRepositoryItem(new RepositoryItem("News", new Uri(rss)));
 
@@ -82,7 +83,7 @@ namespace StartComp.Tests
             Assert.Equal("News", feed.Value.Text);
 
             var entries = feeds.ReadFeedItems(feed.Key, false);
-            Assert.Equal(new[] { "First", "Second" }, entries.Select(e => e.Text));
+            Assert.Equal(new[] { "First", "Second", "No link", "" }, entries.Select(e => e.Text));
             Assert.Equal(new Uri("http://localhost/2"), ((RepositoryItem)entries[1].Tag).ItemUri);
             Assert.True(entries[0].Font.Bold);
 

@@ -212,8 +212,13 @@ namespace StartComp.Controls
         private void SetImage()
         {
             // The argument 1 selects an icon image, so the bitmap is converted to an icon handle;
-            // a null image sends zero and removes the picture.
-            NativeMethods.SendMessage(Handle, Tools.Button.BM_SETIMAGE, 1, (int)(image != null ? image.GetHicon() : IntPtr.Zero));
+            // a null image sends zero and removes the picture. The button does not own the icon,
+            // so the one it hands back is destroyed here; Dispose sends zero for the last one.
+            int previousIcon = NativeMethods.SendMessage(Handle, Tools.Button.BM_SETIMAGE, 1, (int)(image != null ? image.GetHicon() : IntPtr.Zero));
+            if (previousIcon != 0)
+            {
+                NativeMethods.DestroyIcon(new IntPtr(previousIcon));
+            }
         }
         #endregion
     } 

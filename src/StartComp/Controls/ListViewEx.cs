@@ -175,12 +175,7 @@ namespace StartComp.Controls
 					}
 					return;
 				}
-				else
-				{
-					// DefWndProc handles the click directly and base.WndProc then receives it as
-					// well.
-					DefWndProc(ref m);
-				}
+				// Any other double-click goes on to base.WndProc, which hands it to the list once.
 			}
 			if (m.Msg == NativeMethods.WM_LBUTTONUP)
 			{
@@ -202,12 +197,17 @@ namespace StartComp.Controls
 					}
 					return;
 				}
-				else
-				{
-					DefWndProc(ref m);
-				}
 			}
 			base.WndProc(ref m);
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				// The timer is stopped and released with the list, so it cannot fire against it.
+				ChangeSelectedItemFontTimer.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
@@ -360,8 +360,8 @@ namespace StartComp.Controls
 			if (View == View.Tile)
 			{
 				// At least one tile per row; e.g. Width 500, TileWidth 160 gives 3 tiles of
-				// (500-4-17)/3 = 159. TileWidth 0 throws a division by zero.
-				int countTilesInWidth = Math.Max(1, this.Width / this.TileWidth);
+				// (500-4-17)/3 = 159. TileWidth 0 (not set) gives one tile per row.
+				int countTilesInWidth = Math.Max(1, this.TileWidth > 0 ? this.Width / this.TileWidth : 1);
 				int noScrollTotalWidth = this.Width - NormalWidth
 					- SystemInformation.VerticalScrollBarWidth;
 				int newTileWidth = noScrollTotalWidth / countTilesInWidth;
@@ -408,8 +408,11 @@ namespace StartComp.Controls
 				{
 					graphics.Clear(this.BackColor);
 					graphics.DrawImage(image, 0, 0, bitmap.Width, bitmap.Height);
-					graphics.FillRectangle(new SolidBrush(Color.FromArgb(alpha, this.BackColor.R,
-						this.BackColor.G, this.BackColor.B)), 0, 0, bitmap.Width, bitmap.Height);
+					using (SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, this.BackColor.R,
+						this.BackColor.G, this.BackColor.B)))
+					{
+						graphics.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
+					}
 					// GetHbitmap returns a new GDI bitmap that outlives the using blocks; the
 					// caller gets it as a raw handle.
 					return bitmap.GetHbitmap();

@@ -208,8 +208,9 @@ namespace StartComp.Controls
                     searchImage.Click -= new EventHandler(SearchImageClick);
                     searchImage.Dispose(); searchImage = null;
                 }
-                // Clearing Controls detaches the two child panels. They are not disposed
-                // explicitly here.
+                // The two child panels are disposed here, as clearing Controls only detaches them.
+                searchImagePanel.Dispose();
+                searchTextboxPanel.Dispose();
                 this.Controls.Clear();
             }
             base.Dispose(disposing);
@@ -268,7 +269,10 @@ namespace StartComp.Controls
         /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
+            // Each resource read is a new bitmap, so the one it replaces is released.
+            Image previousImage = searchImage.Image;
             searchImage.Image = TextEntered ? Properties.Resources._24_searchActive : Properties.Resources._24_searchInactive;
+            previousImage.Dispose();
             searchTextbox.Font = TextEntered ? new Font(searchTextbox.Font, FontStyle.Regular) : new Font(searchTextbox.Font, FontStyle.Italic);
             base.OnTextChanged(e);
         }

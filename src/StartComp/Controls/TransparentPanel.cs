@@ -84,11 +84,11 @@ namespace StartComp.Controls
                 {
                     // set new Theme
                     NativeMethods.SetWindowTheme(backgroundControl.Handle, "explorer", null);
-                    // get image of backgroud control
-                    backgroundControl.DrawToBitmap(source, backgroundControl.Bounds);
-                    // create new image with clipped borders
+                    // get image of backgroud control, drawn at the bitmap's origin
+                    backgroundControl.DrawToBitmap(source, new Rectangle(Point.Empty, backgroundControl.Size));
+                    // keep a copy of the whole image; the panel lies exactly over the control
                     backgroundBitmap = source.Clone(new Rectangle(
-                        this.Left, this.Top, source.Width - this.Left, source.Height - this.Top), source.PixelFormat);
+                        0, 0, source.Width, source.Height), source.PixelFormat);
                 }
             }
             //

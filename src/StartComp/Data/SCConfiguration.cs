@@ -294,11 +294,11 @@ namespace StartComp.Data
         /// </summary>
         public static void Wipe()
         {
-            // DeleteSubKeyTree throws when the key is absent, so a second Wipe, or Wipe before
-            // Repositories exists, raises an ArgumentException. Deletes Repositories first, then
+            // A key that is already absent is skipped, so a second Wipe, or Wipe before
+            // Repositories exists, still deletes the rest. Deletes Repositories first, then
             // Settings.
-            Registry.CurrentUser.DeleteSubKeyTree("Software\\StartComp\\Repositories\\");
-            Registry.CurrentUser.DeleteSubKeyTree("Software\\StartComp\\Settings\\");
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\StartComp\\Repositories\\", false);
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\StartComp\\Settings\\", false);
         }
 
         /// <summary>

@@ -654,7 +654,11 @@ namespace StartComp.Forms
                                 // Icons are keyed by a hash of their bitmap, so items with the
                                 // same icon share one image-list entry instead of adding
                                 // duplicates.
-                                string itemIconHash = ExtractIcon.ComputeHash(itemIcon.ToBitmap());
+                                // The image list keeps its own copy, so the icon and its bitmap
+                                // are released.
+                                Bitmap itemIconBitmap = itemIcon.ToBitmap();
+                                string itemIconHash = ExtractIcon.ComputeHash(itemIconBitmap);
+                                itemIconBitmap.Dispose();
 
                                 // add icon if not already there
                                 if (!this.allListViewImages.Images.ContainsKey(itemIconHash))
@@ -665,6 +669,7 @@ namespace StartComp.Forms
                                 // The index is looked up by key because the icon may have been
                                 // added by an earlier item.
                                 item.ImageIndex = this.allListViewImages.Images.IndexOfKey(itemIconHash);
+                                itemIcon.Dispose();
                             }
                         }
                     }
@@ -1212,9 +1217,9 @@ namespace StartComp.Forms
         /// </summary>
         private void SetLocation()
         {
-            // ScreenToShow is used as an index into AllScreens; an index beyond the current
-            // screens throws.
-            Screen chosenScreen = Screen.AllScreens[this.configuration.ScreenToShow];
+            // ScreenToShow is used as an index into AllScreens; a screen that is no longer
+            // attached falls back to the first one.
+            Screen chosenScreen = Screen.AllScreens[this.configuration.ScreenToShow < Screen.AllScreens.Length ? this.configuration.ScreenToShow : 0];
 
             Point cornerLocation;
             cornerLocation = new Point(chosenScreen.WorkingArea.X, chosenScreen.WorkingArea.Y);
@@ -1249,10 +1254,9 @@ namespace StartComp.Forms
                     break;
 
                 case WindowAnchor.Center:
-                    // Center offsets from the work-area corner by half the window size, not by
-                    // half the screen size.
-                    cornerLocation.X += this.configuration.Width / 2 + this.configuration.VerDistance;
-                    cornerLocation.Y += this.configuration.Height / 2 + this.configuration.HorDistance;
+                    // Center places the window in the middle of the work area, plus the distances.
+                    cornerLocation.X += (chosenScreen.WorkingArea.Width - this.configuration.Width) / 2 + this.configuration.VerDistance;
+                    cornerLocation.Y += (chosenScreen.WorkingArea.Height - this.configuration.Height) / 2 + this.configuration.HorDistance;
                     break;
             }
 
@@ -2691,7 +2695,10 @@ namespace StartComp.Forms
                         IRepositoryItem feedItem = item.Tag as IRepositoryItem;
                         if (feedItem != null)
                         {
-                            if (feedItem.ItemUri != null)
+                            // Only absolute http or https links are launched; a feed's other links
+                            // could start local programs.
+                            if (feedItem.ItemUri != null && feedItem.ItemUri.IsAbsoluteUri &&
+                                (feedItem.ItemUri.Scheme == Uri.UriSchemeHttp || feedItem.ItemUri.Scheme == Uri.UriSchemeHttps))
                             {
                                 myProc.StartInfo.FileName = feedItem.ItemUri.ToString();
                                 myProc.Start();
@@ -2771,8 +2778,10 @@ namespace StartComp.Forms
                 // These repositories do not accept dropped items, so the effect is left unchanged.
                 case Repository.Favorites:
                 case Repository.Devices:
+                case Repository.SpecialFolders:
                 case Repository.WinTools:
                 case Repository.Feeds:
+                case Repository.Notes:
                     break;
 
                 default:
@@ -2815,8 +2824,10 @@ namespace StartComp.Forms
             {
                 case Repository.Favorites:
                 case Repository.Devices:
+                case Repository.SpecialFolders:
                 case Repository.WinTools:
                 case Repository.Feeds:
+                case Repository.Notes:
                     break;
 
                 default:

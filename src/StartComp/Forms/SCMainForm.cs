@@ -487,9 +487,9 @@ namespace StartComp.Forms {
 		}
 
 		void SetLocation() {
-			// ScreenToShow indexes Screen.AllScreens directly. A value beyond the attached screens
-			// throws.
-			Screen screen = Screen.AllScreens[this.configuration.ScreenToShow];
+			// ScreenToShow indexes Screen.AllScreens. A screen that is no longer attached falls back
+			// to the first one.
+			Screen screen = Screen.AllScreens[this.configuration.ScreenToShow < Screen.AllScreens.Length ? this.configuration.ScreenToShow : 0];
 			Point location = new Point(screen.WorkingArea.X, screen.WorkingArea.Y);
 
 			switch(this.configuration.WindowAnchor) {
@@ -961,10 +961,14 @@ namespace StartComp.Forms {
 							// Icons are keyed by a hash of their bitmap, so items that share an
 							// icon share one ImageList slot. The index is then looked up by that
 							// key.
-							var hash = ExtractIcon.ComputeHash(icon.ToBitmap());
+							// The image list keeps its own copy, so the icon and its bitmap are released.
+							Bitmap iconBitmap = icon.ToBitmap();
+							var hash = ExtractIcon.ComputeHash(iconBitmap);
+							iconBitmap.Dispose();
 							if(!this.allListViewImages.Images.ContainsKey(hash))
 								this.allListViewImages.Images.Add(hash, icon);
 							item.ImageIndex = this.allListViewImages.Images.IndexOfKey(hash);
+							icon.Dispose();
 						}
 					}
 				}

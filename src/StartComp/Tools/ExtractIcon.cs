@@ -290,10 +290,14 @@ namespace StartComp.Tools
 			graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			graphics.DrawImage(img, destX, destY, width, height);
 			graphics.Flush();
+			graphics.Dispose();
 
-			// GetHicon creates a native handle that is never destroyed here. The returned Icon
-			// wraps it without owning it.
-			return Icon.FromHandle(square.GetHicon());
+			// The clone owns its own copy, so the handle from GetHicon and the square are released.
+			IntPtr hIcon = square.GetHicon();
+			Icon icon = (Icon)Icon.FromHandle(hIcon).Clone();
+			NativeMethods.DestroyIcon(hIcon);
+			square.Dispose();
+			return icon;
 		}
 
 		/// <summary>

@@ -30,9 +30,10 @@ namespace StartComp.Tools
 				// instead of returning false.
 				throw new ScrollBarInfoException();
 			}
-			// The result looks only at the first state entry and is true when no state flags are
-			// set there.
-			return scrollBarInfo.rgstate[0] == 0;
+			// The first state entry describes the whole bar; it is visible unless marked
+			// STATE_SYSTEM_INVISIBLE (0x8000) or STATE_SYSTEM_OFFSCREEN (0x10000). Disabled or
+			// pressed bars are still shown.
+			return (scrollBarInfo.rgstate[0] & (0x8000 | 0x10000)) == 0;
 		}
 	}
 }

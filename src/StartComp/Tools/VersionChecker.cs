@@ -201,7 +201,9 @@ namespace StartComp.Tools
 						buttonIgnore.Click += (sender, e) =>
 						((TaskDialog)((TaskDialogButton)sender).HostingDialog).Close(TaskDialogResult.Cancel);
 
-						if (IsWebAddress(latestVersionInfo.LatestVersionUrl))
+						// the setup is downloaded and run only over https, so no one on the way can replace it
+						if (IsWebAddress(latestVersionInfo.LatestVersionUrl)
+							&& new Uri(latestVersionInfo.LatestVersionUrl).Scheme == Uri.UriSchemeHttps)
 						{
 							taskDialog.Controls.Add(buttonYesAuto);
 						}
@@ -251,7 +253,9 @@ namespace StartComp.Tools
 		/// </param>
 		private static void DownloadAndRunUpdate(Uri downloadUri)
 		{
-			var downloadLocation = StrHlp.FormatIC("{0}{1}", Path.GetTempPath(), DownloadFileName);
+			// a new folder of its own with an unpredictable name, so no other program can place a file there first
+			var downloadLocation = Path.Combine(
+				Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName, DownloadFileName);
 			if (File.Exists(downloadLocation))
 			{
 				File.Delete(downloadLocation);
@@ -265,6 +269,7 @@ namespace StartComp.Tools
 					TaskDialogResult.Cancel);
 
 				TaskDialogResult progressTaskDialogResult = TaskDialogResult.None;
+				Exception downloadError = null;
 
 				progressTaskDialog.Caption = Resources.updateProgressCaption;
 				progressTaskDialog.ProgressBar = new TaskDialogProgressBar("DownloadProgressBar");
@@ -299,6 +304,12 @@ namespace StartComp.Tools
 								// close dialog
 								progressTaskDialog.Close(TaskDialogResult.Ok);
 							}
+							else if (e.Error != null)
+							{
+								// a failed download closes the dialog and is reported below
+								downloadError = e.Error;
+								progressTaskDialog.Close(TaskDialogResult.Cancel);
+							}
 						};
 
 					// start download
@@ -306,6 +317,10 @@ namespace StartComp.Tools
 
 					// show download progress and wait for end
 					progressTaskDialogResult = progressTaskDialog.Show();
+					if (downloadError != null)
+					{
+						Messager.ShowErrorTaskDialog(downloadError.Message);
+					}
 
 					// run latest setup
 					if (progressTaskDialogResult == TaskDialogResult.Ok)

@@ -302,7 +302,11 @@ namespace StartComp.UserControls
                 {
                     if (iconImage != null)
                     {
-                        string iconImageHash = ExtractIcon.ComputeHash(iconImage.ToBitmap());
+                        string iconImageHash;
+                        using (var iconBitmap = iconImage.ToBitmap())
+                        {
+                            iconImageHash = ExtractIcon.ComputeHash(iconBitmap);
+                        }
 
                         // Icons are keyed by a hash of their bitmap, so files with identical icons
                         // share one image list entry instead of adding one per row.

@@ -270,7 +270,7 @@ namespace StartComp.UserControls
             // 
             resources.ApplyResources(this.tableLayoutPanel9, "tableLayoutPanel9");
             this.tableLayoutPanel9.Controls.Add(this.label13, 2, 0);
-            this.tableLayoutPanel9.Controls.Add(this.cbLanguage, 0, 0);
+            this.tableLayoutPanel9.Controls.Add(this.cbLanguage, 1, 0);
             this.tableLayoutPanel9.Controls.Add(this.label1, 0, 0);
             this.tableLayoutPanel9.Name = "tableLayoutPanel9";
             // 

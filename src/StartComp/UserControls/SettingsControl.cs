@@ -45,10 +45,9 @@ namespace StartComp.UserControls
             {
                 this.cbMonitor.Items.Add("Monitor " + (i + 1).ToString(CultureInfo.CurrentCulture));
             }
-            // ScreenToShow must be below the screen count, or setting SelectedIndex throws
-            // ArgumentOutOfRangeException. This happens, for example, when a saved second monitor
-            // has since been unplugged.
-            this.cbMonitor.SelectedIndex = this.configData.ScreenToShow;
+            // A saved monitor that has since been unplugged shows the first one, as the window
+            // does.
+            this.cbMonitor.SelectedIndex = this.configData.ScreenToShow < this.cbMonitor.Items.Count ? this.configData.ScreenToShow : 0;
             // The handler is attached only after the first selection, so loading the saved monitor
             // does not rerun the size and distance clamping.
             this.cbMonitor.SelectedIndexChanged += this.ComboBoxMonitorSelectedIndexChanged;

@@ -129,8 +129,10 @@ namespace StartComp.Data.Repositories
                         if (syndItem != null)
                         {
                             // The item position i is passed along; only the first link of each
-                            // entry is used as its address.
-                            items.Add(new RepositoryItem(syndItem.Title.Text, repositoryGuid.Value, syndItem.Links[0].Uri, i));
+                            // entry is used as its address. Title and link are optional in a feed:
+                            // an entry without them gets an empty name or no address.
+                            items.Add(new RepositoryItem(syndItem.Title != null ? syndItem.Title.Text : string.Empty, repositoryGuid.Value,
+                                syndItem.Links.Count > 0 ? syndItem.Links[0].Uri : null, i));
                         }
                     }
 
@@ -185,9 +187,9 @@ namespace StartComp.Data.Repositories
                 ListViewItemEx[] oldItems = null;
                 if (keyContainsKey)
                 {
-                    // Remember previous read state of the items.
+                    // Remember previous read state of the items. They stay cached until the new
+                    // read has succeeded.
                     oldItems = cacheDict[providerGuid];
-                    cacheDict.Remove(providerGuid);
                 }
 
                 var items = this.ReadRepositoryItems(providerGuid);
@@ -223,6 +225,7 @@ namespace StartComp.Data.Repositories
                     newItems[i] = newItem;
                 }
 
+                cacheDict.Remove(providerGuid);
                 cacheDict.Add(providerGuid, newItems);
             }
 
