@@ -329,6 +329,9 @@ namespace StartComp.Tests
         [Fact]
         public void OwnGroupIsCreatedNamedGivenAnIconAndHidden()
         {
+            // A comma in the icon file's folder stays part of the file name.
+            string iconFile = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ", icons")).FullName, "app");
+            File.WriteAllText(iconFile, "");
             Start();
             SettingsControl settings = OpenSettings();
             Child<TabControl>(settings, "tabControl1").SelectedIndex = 1;
@@ -338,7 +341,7 @@ namespace StartComp.Tests
             groups.Items[0].Selected = true;
             Ui.Call(settings, "OpenIconClicked", settings, EventArgs.Empty);
             var chooser = settings.Parent.Controls.OfType<IconChooseControl>().Single();
-            Child<TextBox>(chooser, "tbIconFile").Text = "/bin/sh";
+            Child<TextBox>(chooser, "tbIconFile").Text = iconFile;
             Child<NumericUpDown>(chooser, "nudIconIndex").Value = 2;
             Ui.Call(chooser, "FooterRightLeftClicked", chooser, EventArgs.Empty);
             Child<TextBox>(settings, "tbUsrGrpName").Text = "Tools";
@@ -346,7 +349,7 @@ namespace StartComp.Tests
             PressOk(settings);
 
             Open("Tools");
-            Assert.Equal("/bin/sh,2", new RepositoryManager().CustomRepositories.Values.Single().ImageLink);
+            Assert.Equal(iconFile + ",2", new RepositoryManager().CustomRepositories.Values.Single().ImageLink);
 
             settings = OpenSettings();
             Child<TabControl>(settings, "tabControl1").SelectedIndex = 1;

@@ -95,6 +95,10 @@ namespace StartComp.Tests
 
             var results = (ListView)Ui.Get(search, "lvResults");
             Assert.Equal(new[] { "b.txt" }, Enumerable.Range(0, results.VirtualListSize).Select(i => results.Items[i].Text));
+
+            // Text that ASCII cannot hold is refused, not searched for as '?'.
+            ((TextBox)Ui.Get(search, "tbFilesContainingString")).Text = "Größe";
+            Assert.Contains(Resources.infoCanNotConvertBytesInstruction, Assert.Single(Answering("OK", () => start.PerformClick())));
         }
 
         [Fact]

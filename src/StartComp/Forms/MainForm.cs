@@ -2040,7 +2040,13 @@ namespace StartComp.Forms
                         if (ea.CloseResult == DialogResult.OK)
                         {
                             // The new configuration replaces the old one before Reinitialize,
-                            // which saves it and then applies it.
+                            // which saves it and then applies it. After a wipe the shared manager
+                            // reads the wiped store again, so the old groups are not saved back.
+                            if (closeControl.NewRepositoryManager != RepositoryManager.Instance)
+                            {
+                                RepositoryManager.Instance.LoadRepositories();
+                            }
+
                             this.configuration = closeControl.NewConfigData;
                             this.Reinitialize();
                         }

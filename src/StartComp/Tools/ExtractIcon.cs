@@ -195,9 +195,12 @@ namespace StartComp.Tools
 			// call ExtractIcon
 			IntPtr[] hIconEx = { IntPtr.Zero };
 			IntPtr[] hIcon = { IntPtr.Zero };
-			// The string is split only at the first comma, so "shell32.dll,3" gives file
-			// "shell32.dll" and index 3. Input without a comma returns null.
-			string[] icoArray = fileNameWithIndex.Split(",".ToCharArray(), 2);
+			// The string is split at the last comma, so "shell32.dll,3" gives file "shell32.dll"
+			// and index 3, and a comma in the path stays in the file name. Input without a comma
+			// returns null.
+			int lastComma = fileNameWithIndex.LastIndexOf(',');
+			string[] icoArray = lastComma < 0 ? new string[] { fileNameWithIndex }
+				: new string[] { fileNameWithIndex.Substring(0, lastComma), fileNameWithIndex.Substring(lastComma + 1) };
 			if (icoArray.Length == 2)
 			{
 				string fileName = icoArray[0];

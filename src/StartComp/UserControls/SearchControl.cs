@@ -114,7 +114,8 @@ namespace StartComp.UserControls
 
         /// <summary>
         /// Index 1 selects Unicode. Any other index, including -1 when no entry is selected,
-        /// selects ASCII.
+        /// selects ASCII, which throws on characters it cannot encode, so the search says so
+        /// instead of looking for '?'.
         /// </summary>
         private Encoding Encoding
         {
@@ -126,7 +127,7 @@ namespace StartComp.UserControls
                         return Encoding.Unicode;
 
                     default:
-                        return Encoding.ASCII;
+                        return Encoding.GetEncoding("us-ascii", EncoderFallback.ExceptionFallback, DecoderFallback.ExceptionFallback);
                 }
             }
         }
