@@ -256,10 +256,6 @@ namespace StartComp.Tools
 			// a new folder of its own with an unpredictable name, so no other program can place a file there first
 			var downloadLocation = Path.Combine(
 				Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName, DownloadFileName);
-			if (File.Exists(downloadLocation))
-			{
-				File.Delete(downloadLocation);
-			}
 
 			using (TaskDialog progressTaskDialog = new TaskDialog(false))
 			{
