@@ -184,7 +184,7 @@ namespace StartComp.Controls
             int textLen = (int)lenp + 1;
 
             StringBuilder sb = new StringBuilder(textLen);
-            lenp = NativeMethods.SendMessage(Handle, Tools.Button.BCM_GETNOTE, ref textLen, sb);
+            NativeMethods.SendMessage(Handle, Tools.Button.BCM_GETNOTE, ref textLen, sb);
 
             return sb.ToString();
         }

@@ -98,8 +98,7 @@ namespace StartComp.Controls
         {
             // As with links, the divider's position comes from the counts taken before this one is
             // added.
-            Control control = CreateDivider();
-            this.Controls.Add(control);
+            this.Controls.Add(CreateDivider());
             this.commandDividerCount++;
         }
 
@@ -115,7 +114,7 @@ namespace StartComp.Controls
             // during the loop.
             for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
-                Control control = ((Control)(this.Controls[i]));
+                Control control = this.Controls[i];
 
                 control.Dispose();
                 control = null;
@@ -179,7 +178,7 @@ namespace StartComp.Controls
             {
                 for (int i = this.Controls.Count - 1; i >= 0; i--)
                 {
-                    Control control = ((Control)(this.Controls[i]));
+                    Control control = this.Controls[i];
 
                     control.Dispose();
                     control = null;
@@ -264,7 +263,7 @@ namespace StartComp.Controls
             commandLink.UseVisualStyleBackColor = true;
             // Unlike CreateCmdLnk, Tag here is a string made of a fixed prefix, a backslash and
             // the guid, not a Guid value.
-            commandLink.Tag = "0b766110-b80a-43f0-8a6a-5f6d9832b845\\" + guid;
+            commandLink.Tag = Data.Base.RepositoryInfo.Custom + "\\" + guid;
 			commandLink.ClickHandler += clickHandler;
 
             return commandLink;

@@ -29,7 +29,7 @@ namespace StartComp.Controls
         {
             // May be null; ContextMenuComputer passes null, so only menus built with a list view
             // can read it.
-            get { return this.parentListView as ListView; }
+            get { return this.parentListView; }
         }
         #endregion
 

@@ -26,13 +26,13 @@ namespace StartComp.Controls
         /// Adds the View and Sort menu items.
         /// </summary>
         /// <param name="sortAscendingHandler">The sort ascending handler.</param>
-        /// <param name="sordDescendingHandler">The sord descending handler.</param>
+        /// <param name="sortDescendingHandler">The sort descending handler.</param>
         /// <param name="sortColumnOneHandler">The sort column one handler.</param>
         /// <param name="sortColumnTwoHandler">The sort column two handler.</param>
         /// <param name="sortColumnThreeHandler">The sort column three handler.</param>
         /// <param name="viewDetailHandler">The view detail handler.</param>
         /// <param name="viewTileHandler">The view tile handler.</param>
-        public void AddViewAndSortMenuItems(EventHandler sortAscendingHandler, EventHandler sordDescendingHandler, EventHandler sortColumnOneHandler, EventHandler sortColumnTwoHandler, EventHandler sortColumnThreeHandler, EventHandler viewDetailHandler, EventHandler viewTileHandler)
+        public void AddViewAndSortMenuItems(EventHandler sortAscendingHandler, EventHandler sortDescendingHandler, EventHandler sortColumnOneHandler, EventHandler sortColumnTwoHandler, EventHandler sortColumnThreeHandler, EventHandler viewDetailHandler, EventHandler viewTileHandler)
         {
             // The Sort and View parents get no click handler; they only open their submenus.
             menuItemSort = CreateMenuItem(StartComp.Properties.Resources.sortAfter, StartComp.Properties.Resources._16_sort, null);
@@ -56,7 +56,7 @@ namespace StartComp.Controls
             if (menuItemSort.MenuItems.Count > 0)
                 menuItemSort.MenuItems.Add(new MenuItem("-"));
             menuItemSort.MenuItems.Add(menuItemSortAscending = CreateMenuItem(StartComp.Properties.Resources.ascending, null, sortAscendingHandler));
-            menuItemSort.MenuItems.Add(menuItemSortDescending = CreateMenuItem(StartComp.Properties.Resources.descending, null, sordDescendingHandler));
+            menuItemSort.MenuItems.Add(menuItemSortDescending = CreateMenuItem(StartComp.Properties.Resources.descending, null, sortDescendingHandler));
             // RadioCheck only changes the check mark to a bullet; exclusivity is kept by the
             // Set...Checked methods.
             menuItemSortAscending.RadioCheck = true;

@@ -225,16 +225,16 @@ namespace StartComp.Controls
 		/// </summary>
 		protected void InstallHotKey(Keys key, NativeMethods.MOD fsmodifiers)
 		{
-			bool retCode = NativeMethods.RegisterHotKey(this.Handle, this.GetHashCode(), (uint)fsmodifiers,
+			NativeMethods.RegisterHotKey(this.Handle, this.GetHashCode(), (uint)fsmodifiers,
 				(uint)key);
 		}
 		protected void UninstallHotKey()
 		{
-			bool retCode = NativeMethods.UnregisterHotKey(this.Handle, this.GetHashCode());
+			NativeMethods.UnregisterHotKey(this.Handle, this.GetHashCode());
 		}
 		protected void SetToForeground()
 		{
-			bool retCode = NativeMethods.SetForegroundWindow(Handle);
+			NativeMethods.SetForegroundWindow(Handle);
 		}
 		#endregion
 	}

@@ -96,7 +96,7 @@ namespace StartComp.Controls
 			{
 				lvbkImage.hbm = MakeBackgroundImage(backgroundImage, alpha);
 			}
-			int rr = NativeMethods.SendMessage(Handle, NativeMethods.LVM_SETBKIMAGE, 0, ref lvbkImage);
+			NativeMethods.SendMessage(Handle, NativeMethods.LVM_SETBKIMAGE, 0, ref lvbkImage);
 		}
 		public void SetGroupState(NativeMethods.ListViewGroupState listViewGroupState)
 		{
@@ -136,7 +136,7 @@ namespace StartComp.Controls
 			base.OnCreateControl();
 			headerControl = new HeaderControl(this);
 			RefreshListView();
-			int rr = NativeMethods.SetWindowTheme(Handle, "explorer", null);
+			NativeMethods.SetWindowTheme(Handle, "explorer", null);
 			// 0x1036 is sent with the same value as mask and styles, so exactly those extended
 			// styles are switched on.
 			NativeMethods.SendMessage(Handle, 0x1036, 0xC10000, 0xC10000);
@@ -258,7 +258,7 @@ namespace StartComp.Controls
 			lvGroup.State = listViewGroupState;
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.State;
 			lvGroup.IGroupId = (groupId.HasValue ? groupId.Value : groupIdToUse);
-			int retVal = NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
+			NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
 				lvGroup.IGroupId, ref lvGroup);
 			if (callRefresh)
 			{
@@ -274,7 +274,7 @@ namespace StartComp.Controls
 			lvGroup.PszFooter = text;
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.Footer;
 			lvGroup.IGroupId = (groupId.HasValue ? groupId.Value : groupIdToUse);
-			int retVal = NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
+			NativeMethods.SendMessage(listViewGroup.ListView.Handle, NativeMethods.LVM_SETGROUPINFO,
 				lvGroup.IGroupId, ref lvGroup);
 			((ListViewEx)listViewGroup.ListView).RefreshListView();
 		}
@@ -297,7 +297,7 @@ namespace StartComp.Controls
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.State;
 			// Mask 1 asks only for the collapsed bit, 8 below only for the collapsible bit.
 			lvGroup.StateMask = 1;
-			int retVal = NativeMethods.SendMessage(Handle, NativeMethods.LVM_GETGROUPINFO, groupId, ref lvGroup);
+			NativeMethods.SendMessage(Handle, NativeMethods.LVM_GETGROUPINFO, groupId, ref lvGroup);
 			return IsListViewGroupInState(lvGroup, NativeMethods.ListViewGroupState.Collapsed);
 		}
 		private bool IsListViewGroupCollapsible(int groupId)
@@ -307,7 +307,7 @@ namespace StartComp.Controls
 			lvGroup.IGroupId = groupId;
 			lvGroup.Mask = NativeMethods.ListViewGroupMask.State;
 			lvGroup.StateMask = 8;
-			int retVal = NativeMethods.SendMessage(Handle, NativeMethods.LVM_GETGROUPINFO, groupId, ref lvGroup);
+			NativeMethods.SendMessage(Handle, NativeMethods.LVM_GETGROUPINFO, groupId, ref lvGroup);
 			return IsListViewGroupInState(lvGroup, NativeMethods.ListViewGroupState.Collapsible);
 		}
 		private bool ExpandOrCollapseListViewGroup(int groupId, bool collapse)

@@ -82,7 +82,7 @@ namespace StartComp.Controls
         }
         public Boolean RemoveMove()
         {
-            return RemoveMenu(0xF010, true);
+            return RemoveMenu(NativeMethods.SC_MOVE, true);
         }
         public Boolean RemoveSize()
         {

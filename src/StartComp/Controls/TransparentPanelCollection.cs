@@ -45,7 +45,7 @@ namespace StartComp.Controls
             {
                 for (Int32 i = 0; i < this.Count; i++)
                 {
-                    TransparentPanel panel = this[i] as TransparentPanel;
+                    TransparentPanel panel = this[i];
                     if (panel != null)
                     {
                         // Hiding first lets the area under the overlay repaint before the panel
