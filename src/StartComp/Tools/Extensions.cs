@@ -15,8 +15,7 @@ namespace StartComp.Tools
             object[] attributes = assembly.GetCustomAttributes(false);
             // Returns false when the assembly carries no DebuggableAttribute, since FirstOrDefault
             // yields the bool default.
-            Boolean isDebug = attributes.OfType<DebuggableAttribute>().Select(customAttribute => customAttribute.IsJITTrackingEnabled).FirstOrDefault();
-            return isDebug;
+            return attributes.OfType<DebuggableAttribute>().Select(customAttribute => customAttribute.IsJITTrackingEnabled).FirstOrDefault();
         }
 
         public static Point CalcLocationOnControl(this Control control, Control controlToCalc)

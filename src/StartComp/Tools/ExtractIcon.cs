@@ -193,8 +193,8 @@ namespace StartComp.Tools
 		{
 			Icon systemIcon = null;
 			// call ExtractIcon
-			IntPtr[] hIconEx = { IntPtr.Zero };
-			IntPtr[] hIcon = { IntPtr.Zero };
+			IntPtr[] hIconLarge = { IntPtr.Zero };
+			IntPtr[] hIconSmall = { IntPtr.Zero };
 			// The string is split at the last comma, so "shell32.dll,3" gives file "shell32.dll"
 			// and index 3, and a comma in the path stays in the file name. Input without a comma
 			// returns null.
@@ -209,14 +209,14 @@ namespace StartComp.Tools
 				int icoIndex = Convert.ToInt32(icoArray[1], System.Globalization.CultureInfo.CurrentCulture);
 				try
 				{
-					uint res = NativeMethods.ExtractIconEx(fileName, icoIndex, hIconEx, hIcon, 1);
+					uint res = NativeMethods.ExtractIconEx(fileName, icoIndex, hIconLarge, hIconSmall, 1);
 					// A single icon is requested (count 1), and only the large handle is used. The
 					// small one is requested just so it can be freed.
-					if ((res > 0) && (hIconEx.Length == 1))
+					if ((res > 0) && (hIconLarge.Length == 1))
 					{
 						// The clone is taken before the finally block destroys both handles, so
 						// the returned Icon is still usable after they are released.
-						systemIcon = (Icon)Icon.FromHandle(hIconEx[0]).Clone();
+						systemIcon = (Icon)Icon.FromHandle(hIconLarge[0]).Clone();
 					}
 				}
 				catch (ArgumentException)
@@ -226,7 +226,7 @@ namespace StartComp.Tools
 				finally
 				{
 					// Release resources
-					foreach (IntPtr ptr in hIcon)
+					foreach (IntPtr ptr in hIconSmall)
 					{
 						if (ptr != IntPtr.Zero)
 						{
@@ -235,15 +235,15 @@ namespace StartComp.Tools
 					}
 					// Both arrays are released in the finally block so the native handles are
 					// freed even when cloning throws.
-					foreach (IntPtr ptr in hIconEx)
+					foreach (IntPtr ptr in hIconLarge)
 					{
 						if (ptr != IntPtr.Zero)
 						{
 							NativeMethods.DestroyIcon(ptr);
 						}
 					}
-					Array.Clear(hIcon, 0, hIcon.Length);
-					Array.Clear(hIconEx, 0, hIconEx.Length);
+					Array.Clear(hIconSmall, 0, hIconSmall.Length);
+					Array.Clear(hIconLarge, 0, hIconLarge.Length);
 				}
 			}
 			return systemIcon;

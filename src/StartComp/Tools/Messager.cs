@@ -77,8 +77,7 @@ namespace StartComp.Tools
 
 				// With only OK on offer the usual result is Ok, but a cancelable dialog can also
 				// return Cancel.
-				TaskDialogResult result = dialog.Show();
-				return result;
+				return dialog.Show();
 			}
 		}
 

@@ -82,7 +82,7 @@ namespace StartComp.Tools
 			{
 				bool enabled = false;
 				// The HRESULT is ignored. If the call fails, enabled keeps its false default.
-				int ret = NativeMethods.DwmIsCompositionEnabled(out enabled);
+				NativeMethods.DwmIsCompositionEnabled(out enabled);
 
 				return enabled;
 			}

@@ -20,15 +20,15 @@ namespace StartComp.Tools
 		{
 			// FromParsingName throws for a path it cannot parse, so the null check covers only a
 			// null result.
-			ShellObject shl = ShellObject.FromParsingName(fileName);
-			if (shl != null)
+			ShellObject shellObject = ShellObject.FromParsingName(fileName);
+			if (shellObject != null)
 			{
 				// This wraps the native shell item as a link. If the file is not a shortcut, the
 				// target may be empty or missing.
-				ShellLink shell = new ShellLink(shl.NativeShellItem2);
-				if (shell != null)
+				ShellLink shellLink = new ShellLink(shellObject.NativeShellItem2);
+				if (shellLink != null)
 				{
-					return shell.TargetLocation;
+					return shellLink.TargetLocation;
 				}
 			}
 

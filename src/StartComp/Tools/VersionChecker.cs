@@ -77,8 +77,8 @@ namespace StartComp.Tools
 		/// </returns>
 		public static bool IsUpToDate(ref string informationTitle, ref string informationText)
 		{
-			var version = RetrieveVersionCheckStatus();
-			switch (version)
+			var status = RetrieveVersionCheckStatus();
+			switch (status)
 			{
 				case VersionCheckStatus.NotChecked:
 					informationTitle = StrHlp.FormatCC(Resources.updateInformationTitleNotChecked);
@@ -112,7 +112,7 @@ namespace StartComp.Tools
 					break;
 			}
 
-			return version == VersionCheckStatus.UpToDate;
+			return status == VersionCheckStatus.UpToDate;
 		}
 
 		/// <summary>
@@ -476,10 +476,8 @@ namespace StartComp.Tools
 			using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(
 				RegistryApplication, RegistryKeyPermissionCheck.ReadSubTree))
 			{
-				string registryInstallLocation = (string)registryKey.GetValue(
+				return (string)registryKey.GetValue(
 					string.Empty, string.Empty);
-
-				return registryInstallLocation;
 			}
 		}
 
@@ -489,9 +487,7 @@ namespace StartComp.Tools
 		/// <returns>Returns the running location.</returns>
 		private static string GetRunningLocation()
 		{
-			var location = Assembly.GetExecutingAssembly().Location;
-
-			return location;
+			return Assembly.GetExecutingAssembly().Location;
 		}
 
 		#region Ignore Methods
@@ -505,15 +501,15 @@ namespace StartComp.Tools
 			using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(
 				RegistryApplicationSettings, RegistryKeyPermissionCheck.ReadSubTree))
 			{
-				var getIgnore = (int)registryKey.GetValue(
+				var ignoreValue = (int)registryKey.GetValue(
 					IgnoreNotMatchingInstallDir, -1);
 
-				if (getIgnore == 0)
+				if (ignoreValue == 0)
 				{
 					return false;
 				}
 
-				if (getIgnore == 1)
+				if (ignoreValue == 1)
 				{
 					return true;
 				}
@@ -595,7 +591,7 @@ namespace StartComp.Tools
 			var matchInstallDirs = CheckDirectories(installedLocationDir, runningLocationDir);
 
 			// user said he wants to ignore
-			if (ignoreNotMatchingInstallDir.HasValue && (bool)ignoreNotMatchingInstallDir && ignoreNotMatchingInstallDir.Value)
+			if (ignoreNotMatchingInstallDir.HasValue && ignoreNotMatchingInstallDir.Value)
 			{
 				compareVersions = true;
 			}
@@ -665,7 +661,7 @@ namespace StartComp.Tools
 			request.CachePolicy = new HttpRequestCachePolicy(
 				HttpRequestCacheLevel.NoCacheNoStore);
 			request.ContentLength = 0L;
-			request.Method = "GET";
+			request.Method = WebRequestMethods.Http.Get;
 			request.MaximumAutomaticRedirections = 4;
 			request.MaximumResponseHeadersLength = 4;
 
@@ -677,9 +673,7 @@ namespace StartComp.Tools
 					{
 						using (StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8))
 						{
-							var webPage = streamReader.ReadToEnd();
-
-							return webPage;
+							return streamReader.ReadToEnd();
 						}
 					}
 				}

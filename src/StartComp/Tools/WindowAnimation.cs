@@ -70,12 +70,12 @@ namespace StartComp.Tools
 		/// </summary>
 		private static void FadeFormTimerOutElapsed(object sender, ElapsedEventArgs e)
 		{
-			Timer who = sender as Timer;
-			if (who != null)
+			Timer timer = sender as Timer;
+			if (timer != null)
 			{
-				if (who.Enabled)
+				if (timer.Enabled)
 				{
-					Form form = who.SynchronizingObject as Form;
+					Form form = timer.SynchronizingObject as Form;
 					if (form != null)
 					{
 						if (form.Opacity > 0)
@@ -86,8 +86,8 @@ namespace StartComp.Tools
 						else
 						{
 							// clean-up resources
-							who.Elapsed -= FadeFormTimerOutElapsed;
-							who.Enabled = false;
+							timer.Elapsed -= FadeFormTimerOutElapsed;
+							timer.Enabled = false;
 
 							// now we can hide
 							form.Visible = false;
@@ -103,12 +103,12 @@ namespace StartComp.Tools
 		/// </summary>
 		private static void FadeFormTimerInElapsed(object sender, ElapsedEventArgs e)
 		{
-			Timer who = sender as Timer;
-			if (who != null)
+			Timer timer = sender as Timer;
+			if (timer != null)
 			{
-				if (who.Enabled)
+				if (timer.Enabled)
 				{
-					Form form = who.SynchronizingObject as Form;
+					Form form = timer.SynchronizingObject as Form;
 					if (form != null)
 					{
 						// increase until entirely visible
@@ -125,8 +125,8 @@ namespace StartComp.Tools
 						else
 						{
 							// clean up resources
-							who.Elapsed -= FadeFormTimerInElapsed;
-							who.Enabled = false;
+							timer.Elapsed -= FadeFormTimerInElapsed;
+							timer.Enabled = false;
 						}
 					}
 				}
