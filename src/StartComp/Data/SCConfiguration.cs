@@ -132,7 +132,7 @@ namespace StartComp.Data
         /// <summary>
         /// Gets autostart.
         /// </summary>
-        public static Boolean GetAutstart()
+        public static Boolean GetAutostart()
         {
             using (RegistryKey winRun = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Run", RegistryKeyPermissionCheck.ReadSubTree))
             {
@@ -165,11 +165,11 @@ namespace StartComp.Data
         {
             // CreateSubKey makes the Settings key if absent, so reading on first run returns
             // defaults instead of failing on a null key.
-            using (RegistryKey winRun = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
             {
                 // A missing value defaults to 1, so update checks are on until turned off. The
                 // cast assumes a DWORD value.
-                return ((int)winRun.GetValue("CheckForUpdatesOnStartup", 1) == 1) ? true : false;
+                return ((int)settingsKey.GetValue("CheckForUpdatesOnStartup", 1) == 1) ? true : false;
             }
         }
 
@@ -178,9 +178,9 @@ namespace StartComp.Data
         /// </summary>
         public static void SetCheckForUpdatesOnStart(Boolean checkForUpdatesOnStart)
         {
-            using (RegistryKey winRun = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
-                winRun.SetValue("CheckForUpdatesOnStartup", checkForUpdatesOnStart ? 1 : 0);
+                settingsKey.SetValue("CheckForUpdatesOnStartup", checkForUpdatesOnStart ? 1 : 0);
             }
         }
 
@@ -189,11 +189,11 @@ namespace StartComp.Data
         /// </summary>
         public static CultureInfo GetCulture()
         {
-            using (RegistryKey winRun = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
             {
                 // -1 means unset and follows the thread culture; 0 is en-US; any other value, for
                 // example 1 or 5, yields de-DE.
-                int cultureIndex = (int)winRun.GetValue("Culture", -1);
+                int cultureIndex = (int)settingsKey.GetValue("Culture", -1);
 
                 if (cultureIndex == -1)
                     return Thread.CurrentThread.CurrentCulture;
@@ -209,9 +209,9 @@ namespace StartComp.Data
         /// </summary>
         public static int GetCultureIndex()
         {
-            using (RegistryKey winRun = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
             {
-                return (int)winRun.GetValue("Culture", -1);
+                return (int)settingsKey.GetValue("Culture", -1);
             }
         }
 
@@ -220,9 +220,9 @@ namespace StartComp.Data
         /// </summary>
         public static void SetCultureIndex(int cultureIndex)
         {
-            using (RegistryKey winRun = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
-                winRun.SetValue("Culture", cultureIndex);
+                settingsKey.SetValue("Culture", cultureIndex);
             }
         }
 
@@ -257,7 +257,7 @@ namespace StartComp.Data
                         // intact. Example: C:\My Files\a.reg becomes "C:\My Files\a.reg".
                         String destKeyFileName = "\"" + new System.IO.FileInfo(saveFileDialog.FileName).FullName + "\"";
                         String sourceAbsoluteKeyPath = "\"" + regKey.Name + "\"";
-                        String arguments = "/e " + destKeyFileName + " " + sourceAbsoluteKeyPath + String.Empty;
+                        String arguments = "/e " + destKeyFileName + " " + sourceAbsoluteKeyPath;
 
                         using (Process regEdit = new Process())
                         {
@@ -306,14 +306,14 @@ namespace StartComp.Data
         /// </summary>
         public static void WipeStartCompSettings()
         {
-            using (RegistryKey regCcu = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 // Deletes only the values, so the Settings key remains; ReadConfiguration then
                 // falls back to its defaults.
-                String[] valueNames = regCcu.GetValueNames();
+                String[] valueNames = settingsKey.GetValueNames();
 
                 foreach (String valueName in valueNames)
-                    regCcu.DeleteValue(valueName, false);
+                    settingsKey.DeleteValue(valueName, false);
             }
         }
 
@@ -322,24 +322,24 @@ namespace StartComp.Data
         /// </summary>
         public void ReadConfiguration()
         {
-            using (RegistryKey regCcu = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\", RegistryKeyPermissionCheck.ReadSubTree))
             {
                 // Every value is cast straight to int, so each must be stored as a DWORD; another
                 // registry type throws InvalidCastException. Defaults: 640x480 window, zero
                 // offsets, screen 0, bottom-right anchor, Favorites list, Win+C hot key.
-                this.Width = (int)regCcu.GetValue("Width", 640);
-                this.Height = (int)regCcu.GetValue("Height", 480);
-                this.HorDistance = (int)regCcu.GetValue("HorDistance", 0);
-                this.VerDistance = (int)regCcu.GetValue("VerDistance", 0);
-                this.ScreenToShow = (int)regCcu.GetValue("ScreenToShow", 0);
-                this.WindowAnchor = (WindowAnchor)(int)regCcu.GetValue("WindowAnchor", (int)WindowAnchor.BottomRight);
-                this.StartupRepository = (Repository)(int)regCcu.GetValue("StartupRepository", (int)Repository.Favorites);
+                this.Width = (int)settingsKey.GetValue("Width", 640);
+                this.Height = (int)settingsKey.GetValue("Height", 480);
+                this.HorDistance = (int)settingsKey.GetValue("HorDistance", 0);
+                this.VerDistance = (int)settingsKey.GetValue("VerDistance", 0);
+                this.ScreenToShow = (int)settingsKey.GetValue("ScreenToShow", 0);
+                this.WindowAnchor = (WindowAnchor)(int)settingsKey.GetValue("WindowAnchor", (int)WindowAnchor.BottomRight);
+                this.StartupRepository = (Repository)(int)settingsKey.GetValue("StartupRepository", (int)Repository.Favorites);
                 // Keys and MOD are cast from the boxed value directly, so they unbox only because
                 // each enum's underlying type is int; a different underlying type would throw
                 // here.
-                this.HotKey = (Keys)regCcu.GetValue("HotKey", (int)Keys.C);
-                this.HotKeyModifier1 = (NativeMethods.MOD)regCcu.GetValue("HotKeyModifier1", (int)NativeMethods.MOD.WIN);
-                this.HotKeyModifier2 = (NativeMethods.MOD)regCcu.GetValue("HotKeyModifier2", (int)NativeMethods.MOD.NONE);
+                this.HotKey = (Keys)settingsKey.GetValue("HotKey", (int)Keys.C);
+                this.HotKeyModifier1 = (NativeMethods.MOD)settingsKey.GetValue("HotKeyModifier1", (int)NativeMethods.MOD.WIN);
+                this.HotKeyModifier2 = (NativeMethods.MOD)settingsKey.GetValue("HotKeyModifier2", (int)NativeMethods.MOD.NONE);
             }
         }
 
@@ -350,18 +350,18 @@ namespace StartComp.Data
         {
             // Opened writable through CreateSubKey; each enum is cast to int so it is stored as a
             // DWORD, matching the casts in ReadConfiguration.
-            using (RegistryKey regCcu = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\"))
+            using (RegistryKey settingsKey = Registry.CurrentUser.CreateSubKey("Software\\StartComp\\Settings\\"))
             {
-                regCcu.SetValue("Width", this.Width);
-                regCcu.SetValue("Height", this.Height);
-                regCcu.SetValue("HorDistance", this.HorDistance);
-                regCcu.SetValue("VerDistance", this.VerDistance);
-                regCcu.SetValue("ScreenToShow", this.ScreenToShow);
-                regCcu.SetValue("WindowAnchor", (int)this.WindowAnchor);
-                regCcu.SetValue("StartupRepository", (int)this.StartupRepository);
-                regCcu.SetValue("HotKey", (int)this.HotKey);
-                regCcu.SetValue("HotKeyModifier1", (int)this.HotKeyModifier1);
-                regCcu.SetValue("HotKeyModifier2", (int)this.HotKeyModifier2);
+                settingsKey.SetValue("Width", this.Width);
+                settingsKey.SetValue("Height", this.Height);
+                settingsKey.SetValue("HorDistance", this.HorDistance);
+                settingsKey.SetValue("VerDistance", this.VerDistance);
+                settingsKey.SetValue("ScreenToShow", this.ScreenToShow);
+                settingsKey.SetValue("WindowAnchor", (int)this.WindowAnchor);
+                settingsKey.SetValue("StartupRepository", (int)this.StartupRepository);
+                settingsKey.SetValue("HotKey", (int)this.HotKey);
+                settingsKey.SetValue("HotKeyModifier1", (int)this.HotKeyModifier1);
+                settingsKey.SetValue("HotKeyModifier2", (int)this.HotKeyModifier2);
             }
         }
         #endregion

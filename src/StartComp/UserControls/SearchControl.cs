@@ -59,17 +59,15 @@ namespace StartComp.UserControls
         {
             get
             {
-                string filename = SearchFilename;
-
-                string[] split = filename.Split(';');
+                string[] split = SearchFilename.Split(';');
                 var splitList = new List<string>();
 
                 foreach (string s in split)
                 {
-                    string split2 = s.Trim();
-                    if (!string.IsNullOrEmpty(split2))
+                    string pattern = s.Trim();
+                    if (!string.IsNullOrEmpty(pattern))
                     {
-                        splitList.Add(split2);
+                        splitList.Add(pattern);
                     }
                 }
 
@@ -107,7 +105,7 @@ namespace StartComp.UserControls
             get { return cbFilesContainingString.Checked; }
         }
 
-        private string ContaintingText
+        private string ContainingText
         {
             get { return tbFilesContainingString.Text; }
         }
@@ -244,21 +242,21 @@ namespace StartComp.UserControls
                 var fileSystemInfo = item.Tag as FileSystemInfo;
                 if (fileSystemInfo != null)
                 {
-                    string performAction = fileSystemInfo.FullName;
+                    string target = fileSystemInfo.FullName;
 
                     if (e.Button == MouseButtons.Right)
                     {
                         var fileInfo = fileSystemInfo as FileInfo;
                         var directoryInfo = fileSystemInfo as DirectoryInfo;
 
-                        performAction = fileInfo != null ? fileInfo.Directory.FullName :
+                        target = fileInfo != null ? fileInfo.Directory.FullName :
                             directoryInfo != null ? directoryInfo.Parent.FullName :
                             fileSystemInfo.FullName;
                     }
 
                     try
                     {
-                        new Process { StartInfo = new ProcessStartInfo(performAction) }.Start();
+                        new Process { StartInfo = new ProcessStartInfo(target) }.Start();
                     }
                     catch (Win32Exception win32Exception)
                     {
@@ -403,7 +401,7 @@ namespace StartComp.UserControls
             LockUnlockControls(true);
 
             var searchThreadTag = new SearchThreadTag(SearchDirectory, SearchFilenameList, IncludeSubdirectories,
-                IsNewerThan, NewerThan, IsOlderThan, OlderThan, IsContaining, ContaintingText, Encoding);
+                IsNewerThan, NewerThan, IsOlderThan, OlderThan, IsContaining, ContainingText, Encoding);
 
             if (searchThreadTag.CheckCanStartSearching())
             {

@@ -336,7 +336,7 @@ namespace StartComp.UserControls
             this.cbModifier1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbModifier1.FormattingEnabled = true;
             this.cbModifier1.Name = "cbModifier1";
-            this.cbModifier1.Enter += new System.EventHandler(this.ComboBoxModifier1MouseEnter);
+            this.cbModifier1.Enter += new System.EventHandler(this.ComboBoxModifier1Enter);
             // 
             // label9
             // 
@@ -349,7 +349,7 @@ namespace StartComp.UserControls
             this.cbModifier2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbModifier2.FormattingEnabled = true;
             this.cbModifier2.Name = "cbModifier2";
-            this.cbModifier2.Enter += new System.EventHandler(this.ComboBoxModifier2MouseEnter);
+            this.cbModifier2.Enter += new System.EventHandler(this.ComboBoxModifier2Enter);
             // 
             // groupBox2
             // 

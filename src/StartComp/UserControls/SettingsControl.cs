@@ -70,9 +70,9 @@ namespace StartComp.UserControls
             // name round trips through Enum.Parse on OK.
             this.cbKey.SelectedItem = this.configData.HotKey.ToString();
 
-            foreach (var ancernames in Enum.GetValues(typeof(StartComp.UserInterface.WindowAnchor)))
+            foreach (var anchor in Enum.GetValues(typeof(StartComp.UserInterface.WindowAnchor)))
             {
-                this.cbAnchor.Items.Add(ancernames.ToString());
+                this.cbAnchor.Items.Add(anchor.ToString());
             }
             this.cbAnchor.SelectedItem = this.configData.WindowAnchor.ToString();
 
@@ -88,7 +88,7 @@ namespace StartComp.UserControls
             // cbLanguage.
             this.cbLanguage.SelectedIndex = StartComp.Data.SCConfiguration.GetCultureIndex();
 
-            this.cbAutostart.Checked = StartComp.Data.SCConfiguration.GetAutstart();
+            this.cbAutostart.Checked = StartComp.Data.SCConfiguration.GetAutostart();
             this.cbAutoUpdate.Checked = StartComp.Data.SCConfiguration.GetCheckForUpdatesOnStart();
 
             this.stdGroupCheckBoxes.Add(this.cbVisFavorites);
@@ -133,15 +133,13 @@ namespace StartComp.UserControls
             // touch only the copies until OK writes them back, and Cancel leaves the manager's
             // entries as they were.
             RepositoryCustom repo;
-            ListViewItem item;
             foreach (Guid key in this.repositoryManager.CustomRepositories.Keys)
             {
                 repo = new RepositoryCustom(key);
                 repo.Name = this.repositoryManager.CustomRepositories[key].Name;
                 repo.ImageLink = this.repositoryManager.CustomRepositories[key].ImageLink;
                 repo.IsVisible = this.repositoryManager.CustomRepositories[key].IsVisible;
-                item = new ListViewItem(repo.Name);
-                this.lvUsrGroups.Items.Add(item).Tag = repo;
+                this.lvUsrGroups.Items.Add(new ListViewItem(repo.Name)).Tag = repo;
             }
         }
 
@@ -281,8 +279,8 @@ namespace StartComp.UserControls
                 }
                 if (!found)
                 {
-                    string _key = @"Software\StartComp\Repositories\" + "0b766110-b80a-43f0-8a6a-5f6d9832b845" + @"\" + key;
-                    Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(_key);
+                    string subKeyPath = SCRegKeyNames.AppUserReposRegValue + key;
+                    Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(subKeyPath);
                     this.repositoryManager.CustomRepositories.Remove(key);
                 }
                 // The flag is reset for each key, so a match for one key does not carry over to
@@ -309,13 +307,13 @@ namespace StartComp.UserControls
         /// cbModifier2, so both boxes cannot hold the same modifier. NONE is always kept. Index 0,
         /// the first enum value, is treated as "no modifier".
         /// </summary>
-        private void ComboBoxModifier1MouseEnter(object sender, EventArgs e)
+        private void ComboBoxModifier1Enter(object sender, EventArgs e)
         {
             if (this.cbModifier2.SelectedIndex != 0)
             {
                 // The selection is saved before Items.Clear and restored by value afterwards,
                 // because clearing the list drops the selection.
-                object saveNow = this.cbModifier1.SelectedItem;
+                object savedItem = this.cbModifier1.SelectedItem;
                 this.cbModifier1.Items.Clear();
                 foreach (var modifiers in Enum.GetValues(typeof(NativeMethods.MOD)))
                 {
@@ -324,7 +322,7 @@ namespace StartComp.UserControls
                         this.cbModifier1.Items.Add(modifiers.ToString());
                     }
                 }
-                this.cbModifier1.SelectedItem = saveNow;
+                this.cbModifier1.SelectedItem = savedItem;
             }
 
             // When this box is at index 0, the list is filtered the same way and the first entry
@@ -344,14 +342,14 @@ namespace StartComp.UserControls
         }
 
         /// <summary>
-        /// This mirrors ComboBoxModifier1MouseEnter, filtering against the modifier selected in
+        /// This mirrors ComboBoxModifier1Enter, filtering against the modifier selected in
         /// cbModifier1.
         /// </summary>
-        private void ComboBoxModifier2MouseEnter(object sender, EventArgs e)
+        private void ComboBoxModifier2Enter(object sender, EventArgs e)
         {
             if (this.cbModifier1.SelectedIndex != 0)
             {
-                object saveNow = this.cbModifier2.SelectedItem;
+                object savedItem = this.cbModifier2.SelectedItem;
                 this.cbModifier2.Items.Clear();
                 foreach (var modifiers in Enum.GetValues(typeof(NativeMethods.MOD)))
                 {
@@ -360,7 +358,7 @@ namespace StartComp.UserControls
                         this.cbModifier2.Items.Add(modifiers.ToString());
                     }
                 }
-                this.cbModifier2.SelectedItem = saveNow;
+                this.cbModifier2.SelectedItem = savedItem;
             }
 
             if (this.cbModifier2.SelectedIndex == 0)
@@ -384,18 +382,18 @@ namespace StartComp.UserControls
         /// </summary>
         private void TextBoxAppWidthValidating(object sender, CancelEventArgs e)
         {
-            int tmp = 0;
-            bool success = int.TryParse(this.tbAppWidth.Text, out tmp);
-            if (success && tmp < this.configData.MinWidth)
+            int width = 0;
+            bool success = int.TryParse(this.tbAppWidth.Text, out width);
+            if (success && width < this.configData.MinWidth)
             {
                 this.tbAppWidth.Text = this.configData.MinWidth.ToString(CultureInfo.CurrentCulture);
             }
             else if (success)
             {
-                int _width = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Width;
-                if (tmp + 10 >= _width)
+                int workingWidth = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Width;
+                if (width + 10 >= workingWidth)
                 {
-                    this.tbAppWidth.Text = (_width - 10).ToString(CultureInfo.CurrentCulture);
+                    this.tbAppWidth.Text = (workingWidth - 10).ToString(CultureInfo.CurrentCulture);
                 }
             }
 
@@ -410,18 +408,18 @@ namespace StartComp.UserControls
         /// </summary>
         private void TextBoxAppHeightValidating(object sender, CancelEventArgs e)
         {
-            int tmp = 0;
-            bool success = int.TryParse(this.tbAppHeight.Text, out tmp);
-            if (success && tmp < this.configData.MinHeight)
+            int height = 0;
+            bool success = int.TryParse(this.tbAppHeight.Text, out height);
+            if (success && height < this.configData.MinHeight)
             {
                 this.tbAppHeight.Text = this.configData.MinHeight.ToString(CultureInfo.CurrentCulture);
             }
             else if (success)
             {
-                int _height = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Height;
-                if (tmp + 10 >= _height)
+                int workingHeight = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Height;
+                if (height + 10 >= workingHeight)
                 {
-                    this.tbAppHeight.Text = (_height - 10).ToString(CultureInfo.CurrentCulture);
+                    this.tbAppHeight.Text = (workingHeight - 10).ToString(CultureInfo.CurrentCulture);
                 }
             }
 
@@ -445,10 +443,10 @@ namespace StartComp.UserControls
                 success = int.TryParse(this.tbAppHeight.Text, out tmpHeight);
                 if (success)
                 {
-                    int _height = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Height;
-                    if (_height - tmpHeight - 10 - tmpTop < 0)
+                    int workingHeight = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Height;
+                    if (workingHeight - tmpHeight - 10 - tmpTop < 0)
                     {
-                        this.tbAppHorDist.Text = (_height - tmpHeight - 10).ToString(CultureInfo.CurrentCulture);
+                        this.tbAppHorDist.Text = (workingHeight - tmpHeight - 10).ToString(CultureInfo.CurrentCulture);
                     }
                 }
             }
@@ -468,10 +466,10 @@ namespace StartComp.UserControls
                 success = int.TryParse(this.tbAppWidth.Text, out tmpWidth);
                 if (success)
                 {
-                    int _width = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Width;
-                    if (_width - tmpWidth - 10 - tmpLeft < 0)
+                    int workingWidth = Screen.AllScreens[this.cbMonitor.SelectedIndex].WorkingArea.Width;
+                    if (workingWidth - tmpWidth - 10 - tmpLeft < 0)
                     {
-                        this.tbAppVerDist.Text = (_width - tmpWidth - 10).ToString(CultureInfo.CurrentCulture);
+                        this.tbAppVerDist.Text = (workingWidth - tmpWidth - 10).ToString(CultureInfo.CurrentCulture);
                     }
                 }
             }
@@ -507,8 +505,7 @@ namespace StartComp.UserControls
             newRepo.Name = Resources.groupNew + (this.lvUsrGroups.Items.Count + 1).ToString(CultureInfo.CurrentCulture);
             newRepo.IsVisible = true;
 
-            var item = new ListViewItem(newRepo.Name);
-            this.lvUsrGroups.Items.Add(item).Tag = newRepo;
+            this.lvUsrGroups.Items.Add(new ListViewItem(newRepo.Name)).Tag = newRepo;
         }
 
         /// <summary>
@@ -553,17 +550,16 @@ namespace StartComp.UserControls
                 // its icon is taken only on OK.
                 chooseIcon.RequestClose += (s, ea) =>
                                            {
-                                               RequestCloseControl close = ea.CloseControl;
-                                               if (close != null)
+                                               RequestCloseControl closeControl = ea.CloseControl;
+                                               if (closeControl != null)
                                                {
                                                    if (ea.CloseResult == DialogResult.OK)
                                                    {
-                                                       this.tbUsrGrpIcon.Text = ((IconChooseControl)close).ChosenIcon;
+                                                       this.tbUsrGrpIcon.Text = ((IconChooseControl)closeControl).ChosenIcon;
                                                    }
-                                                   close.RequestClose -= (sd, rcea) => { };
-                                                   close.SendToBack();
-                                                   close.Dispose();
-                                                   close = null;
+                                                   closeControl.RequestClose -= (sd, rcea) => { };
+                                                   closeControl.SendToBack();
+                                                   closeControl.Dispose();
                                                }
                                            };
                 this.Parent.Controls.Add(chooseIcon);
@@ -595,8 +591,7 @@ namespace StartComp.UserControls
                 dialog.OwnerWindowHandle = Program.FindMainFormHandle();
                 dialog.Cancelable = true;
 
-                var _dialogResult = dialog.Show();
-                if (_dialogResult == TaskDialogResult.Yes)
+                if (dialog.Show() == TaskDialogResult.Yes)
                 {
                     StartComp.Data.SCConfiguration.Wipe();
 

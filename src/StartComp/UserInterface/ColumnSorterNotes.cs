@@ -40,20 +40,20 @@ namespace StartComp.UserInterface
 
 				case (1):
 					{
-						RepositoryItemNotes innItemX = listViewItemX.Tag as RepositoryItemNotes;
-						RepositoryItemNotes innItemY = listViewItemY.Tag as RepositoryItemNotes;
+						RepositoryItemNotes noteX = listViewItemX.Tag as RepositoryItemNotes;
+						RepositoryItemNotes noteY = listViewItemY.Tag as RepositoryItemNotes;
 
 						// If either tag is not a notes item, or the times are equal, control falls
 						// through to the base result, which leaves the pair equal.
-						if ((innItemX != null) && (innItemY != null))
+						if ((noteX != null) && (noteY != null))
 						{
 							// Sorts by the stored time, not by the cell text, so the order does
 							// not depend on how the date is formatted for display.
-							if (innItemX.CreationTime < innItemY.CreationTime)
+							if (noteX.CreationTime < noteY.CreationTime)
 							{
 								return -1;
 							}
-							else if (innItemX.CreationTime > innItemY.CreationTime)
+							else if (noteX.CreationTime > noteY.CreationTime)
 							{
 								return 1;
 							}
@@ -64,16 +64,16 @@ namespace StartComp.UserInterface
 
 				case ( 2 ):
 					{
-						RepositoryItemNotes innItemX = listViewItemX.Tag as RepositoryItemNotes;
-						RepositoryItemNotes innItemY = listViewItemY.Tag as RepositoryItemNotes;
+						RepositoryItemNotes noteX = listViewItemX.Tag as RepositoryItemNotes;
+						RepositoryItemNotes noteY = listViewItemY.Tag as RepositoryItemNotes;
 
-						if ((innItemX != null) && (innItemY != null))
+						if ((noteX != null) && (noteY != null))
 						{
-							if (innItemX.ModifiedTime < innItemY.ModifiedTime)
+							if (noteX.ModifiedTime < noteY.ModifiedTime)
 							{
 								return -1;
 							}
-							else if (innItemX.ModifiedTime > innItemY.ModifiedTime)
+							else if (noteX.ModifiedTime > noteY.ModifiedTime)
 							{
 								return 1;
 							}

@@ -23,16 +23,16 @@ namespace StartComp.UserInterface
 						// Column 0 sorts by the item's original number, not by its displayed text.
 						// A pair whose tags are not repository items, or whose numbers are equal,
 						// falls through to the base result.
-						IRepositoryItem irciItemX = listViewItemX.Tag as IRepositoryItem;
-						IRepositoryItem irciItemY = listViewItemY.Tag as IRepositoryItem;
+						IRepositoryItem itemX = listViewItemX.Tag as IRepositoryItem;
+						IRepositoryItem itemY = listViewItemY.Tag as IRepositoryItem;
 
-						if ((irciItemX != null) && (irciItemY != null))
+						if ((itemX != null) && (itemY != null))
 						{
-							if (irciItemX.OriginalNumber < irciItemY.OriginalNumber)
+							if (itemX.OriginalNumber < itemY.OriginalNumber)
 							{
 								return -1;
 							}
-							else if (irciItemX.OriginalNumber > irciItemY.OriginalNumber)
+							else if (itemX.OriginalNumber > itemY.OriginalNumber)
 							{
 								return 1;
 							}

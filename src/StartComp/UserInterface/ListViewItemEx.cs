@@ -131,19 +131,19 @@ namespace StartComp.UserInterface
 		{
 			// The copy is built here rather than by the base clone, which under Mono creates a plain
 			// ListViewItem and drops the group. It takes what the program sets on its items.
-			ListViewItemEx innClone = new ListViewItemEx();
-			innClone.Text = Text;
+			ListViewItemEx clone = new ListViewItemEx();
+			clone.Text = Text;
 			for (int index = 1; index < SubItems.Count; index++)
 			{
-				innClone.SubItems.Add(SubItems[index].Text);
+				clone.SubItems.Add(SubItems[index].Text);
 			}
-			innClone.Tag = Tag;
-			innClone.Group = Group;
-			innClone.ImageIndex = ImageIndex;
-			innClone.Font = Font;
-			innClone.Checked = Checked;
+			clone.Tag = Tag;
+			clone.Group = Group;
+			clone.ImageIndex = ImageIndex;
+			clone.Font = Font;
+			clone.Checked = Checked;
 
-			return innClone;
+			return clone;
 		}
 		#endregion
 

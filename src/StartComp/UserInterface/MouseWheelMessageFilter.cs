@@ -25,16 +25,16 @@ namespace StartComp.UserInterface
 			// why it can be passed straight to WindowFromPoint.
 			if ( m.Msg == WmMouseWheel )
 			{
-				System.Drawing.Point innPoint = NativeMethods.LParamToPoint(m.LParam);
-				System.IntPtr innWndAtPoint = NativeMethods.WindowFromPoint(innPoint);
+				System.Drawing.Point cursorPoint = NativeMethods.LParamToPoint(m.LParam);
+				System.IntPtr windowAtPoint = NativeMethods.WindowFromPoint(cursorPoint);
 				// The message is only forwarded when the window under the cursor is a different
 				// control of this application. Skipping m.HWnd stops a window from forwarding to
 				// itself in a loop.
-				if ((innWndAtPoint != System.IntPtr.Zero) &&
-					(innWndAtPoint != m.HWnd) &&
-					(Control.FromHandle(innWndAtPoint) != null))
+				if ((windowAtPoint != System.IntPtr.Zero) &&
+					(windowAtPoint != m.HWnd) &&
+					(Control.FromHandle(windowAtPoint) != null))
 				{
-					NativeMethods.SendMessage(innWndAtPoint, (uint)m.Msg, m.WParam, m.LParam);
+					NativeMethods.SendMessage(windowAtPoint, (uint)m.Msg, m.WParam, m.LParam);
 					
 					// Returning true swallows the original message, so it is not handled twice.
 					return true;

@@ -22,7 +22,8 @@ namespace StartComp.Data.Base
 
         /// <summary>
         /// Custom has no entry in either dictionary and no case in the switches; it serves only as
-        /// the registry path segment for user-defined repositories.
+        /// the registry path segment for user-defined repositories and as the type part of their
+        /// command link tags.
         /// </summary>
         public const String Custom = "0b766110-b80a-43f0-8a6a-5f6d9832b845";
 

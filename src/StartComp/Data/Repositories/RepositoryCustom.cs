@@ -66,7 +66,7 @@ namespace StartComp.Data.Repositories
                         String itemLinkArgs = regKey.GetValue("Args", String.Empty) as String;
                         // The cast requires IsFavorite to be stored as a DWORD. A value of another
                         // type throws InvalidCastException.
-                        Boolean isFavorite = (Int32)regKey.GetValue("IsFavorite", (Int32)0) == 1;
+                        Boolean isFavorite = (Int32)regKey.GetValue("IsFavorite", 0) == 1;
                         // Subkey names must parse as Guids, otherwise the Guid constructor throws
                         // FormatException and reading stops.
                         itemList.Add(new RepositoryItem(text, new Guid(id), RepositoryGuid, itemLinkFileInfo, itemLinkArgs, isFavorite));

@@ -58,12 +58,12 @@ namespace StartComp.Data.Repositories
             {
                 string fullRegSubkeyName = subkeyName + @"\" + registrySubkeyNames[i];
 
-                using (var item = Registry.CurrentUser.OpenSubKey(fullRegSubkeyName, RegistryKeyPermissionCheck.ReadSubTree))
+                using (var feedKey = Registry.CurrentUser.OpenSubKey(fullRegSubkeyName, RegistryKeyPermissionCheck.ReadSubTree))
                 {
-                    string feedName = (string)item.GetValue("Name", String.Empty);
+                    string feedName = (string)feedKey.GetValue("Name", String.Empty);
                     // A stored empty or relative Url makes the Uri constructor throw, and one bad
                     // entry stops the whole read.
-                    Uri feedUri = new Uri((string)item.GetValue("Url", String.Empty));
+                    Uri feedUri = new Uri((string)feedKey.GetValue("Url", String.Empty));
 
                     // Every subkey name must parse as a Guid; any other name throws here.
                     items.Add(new Guid(registrySubkeyNames[i]),
@@ -101,31 +101,31 @@ namespace StartComp.Data.Repositories
                 #region Determine Feed Type
                 // RSS 2.0 is tried first; if it throws, Atom 1.0 is read from the same reader.
                 // Non-XML failures are not caught here.
-                SyndicationFeedFormatter testFormatter = null;
+                SyndicationFeedFormatter formatter = null;
                 try
                 {
-                    testFormatter = new Rss20FeedFormatter();
-                    testFormatter.ReadFrom(feedXmlReader);
+                    formatter = new Rss20FeedFormatter();
+                    formatter.ReadFrom(feedXmlReader);
                 }
                 catch (XmlException)
                 {
                     try
                     {
-                        testFormatter = new Atom10FeedFormatter();
-                        testFormatter.ReadFrom(feedXmlReader);
+                        formatter = new Atom10FeedFormatter();
+                        formatter.ReadFrom(feedXmlReader);
                     }
                     catch (XmlException) { }
                 }
                 #endregion
 
                 // A feed with no items gets the same single error item as a missing Url.
-                if (testFormatter.Feed != null && testFormatter.Feed.Items != null &&
-                    testFormatter.Feed.Items.Count() > 0)
+                if (formatter.Feed != null && formatter.Feed.Items != null &&
+                    formatter.Feed.Items.Count() > 0)
                 {
                     List<IRepositoryItem> items = new List<IRepositoryItem>();
-                    for (int i = 0; i < testFormatter.Feed.Items.Count(); i++)
+                    for (int i = 0; i < formatter.Feed.Items.Count(); i++)
                     {
-                        SyndicationItem syndItem = testFormatter.Feed.Items.ElementAt(i);
+                        SyndicationItem syndItem = formatter.Feed.Items.ElementAt(i);
                         if (syndItem != null)
                         {
                             // The item position i is passed along; only the first link of each
@@ -180,12 +180,12 @@ namespace StartComp.Data.Repositories
         /// </summary>
         public ListViewItemEx[] ReadFeedItems(Guid providerGuid, bool refreshCache)
         {
-            bool keyContainsKey = this.cacheDict.ContainsKey(providerGuid);
+            bool isCached = this.cacheDict.ContainsKey(providerGuid);
 
-            if (!keyContainsKey || refreshCache)
+            if (!isCached || refreshCache)
             {
                 ListViewItemEx[] oldItems = null;
-                if (keyContainsKey)
+                if (isCached)
                 {
                     // Remember previous read state of the items. They stay cached until the new
                     // read has succeeded.

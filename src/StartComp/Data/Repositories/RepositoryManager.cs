@@ -76,13 +76,13 @@ namespace StartComp.Data.Repositories
         {
             BaseRepositories.Clear();
 
-            using (RegistryKey repository = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\"))
+            using (RegistryKey repositoriesKey = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\"))
             {
                 foreach (Guid guid in RepositoryInfo.StdRepositoriesDictGE.Keys)
                 {
                     // CreateSubKey ensures a settings key exists for every built-in repository,
                     // even on first run.
-                    using (RegistryKey repositoryItem = repository.CreateSubKey(guid.ToString()))
+                    using (RegistryKey repositoryKey = repositoriesKey.CreateSubKey(guid.ToString()))
                     {
                         var repoType = RepositoryInfo.StdRepositoriesDictGE[guid];
                         IRepository repo = null;
@@ -121,11 +121,11 @@ namespace StartComp.Data.Repositories
 
                         // The casts assume DWORD values as written by SaveBaseRepositories; a
                         // value stored with any other type throws InvalidCastException.
-                        repo.IsVisible = ((int)repositoryItem.GetValue(
+                        repo.IsVisible = ((int)repositoryKey.GetValue(
                             @"IsVisible", 1) == 1 ? true : false);
-                        repo.SortColumn = (int)repositoryItem.GetValue(@"SortColumn", 0);
-                        repo.SortOrder = (System.Windows.Forms.SortOrder)repositoryItem.GetValue(@"SortOrder", System.Windows.Forms.SortOrder.Ascending);
-                        repo.View = (System.Windows.Forms.View)repositoryItem.GetValue(@"View", System.Windows.Forms.View.Details);
+                        repo.SortColumn = (int)repositoryKey.GetValue(@"SortColumn", 0);
+                        repo.SortOrder = (System.Windows.Forms.SortOrder)repositoryKey.GetValue(@"SortOrder", System.Windows.Forms.SortOrder.Ascending);
+                        repo.View = (System.Windows.Forms.View)repositoryKey.GetValue(@"View", System.Windows.Forms.View.Details);
 
 
                         // Add throws if two Guids map to the same Repository value.
@@ -142,34 +142,34 @@ namespace StartComp.Data.Repositories
         {
             CustomRepositories.Clear();
 
-            string[] customRepositoryItems;
+            string[] customRepositoryKeyNames;
 
-            using (RegistryKey repository = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom))
+            using (RegistryKey customKey = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom))
             {
-                customRepositoryItems = repository.GetSubKeyNames();
+                customRepositoryKeyNames = customKey.GetSubKeyNames();
             }
 
-            for (int i = 0; i < customRepositoryItems.Count(); i++)
+            for (int i = 0; i < customRepositoryKeyNames.Count(); i++)
             {
                 RepositoryCustom repositoryCustom = null;
-                string repositoryItemKeyName = @"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom + @"\" + customRepositoryItems[i];
+                string repositoryKeyName = @"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom + @"\" + customRepositoryKeyNames[i];
 
-                using (RegistryKey repositoryItemKey = Registry.CurrentUser.OpenSubKey(repositoryItemKeyName))
+                using (RegistryKey repositoryKey = Registry.CurrentUser.OpenSubKey(repositoryKeyName))
                 {
                     // Subkey names must parse as Guids; any other name throws.
                     repositoryCustom =
-                        new RepositoryCustom(new Guid(customRepositoryItems[i]));
-                    repositoryCustom.Name = (string)repositoryItemKey.GetValue(@"Name", String.Empty);
+                        new RepositoryCustom(new Guid(customRepositoryKeyNames[i]));
+                    repositoryCustom.Name = (string)repositoryKey.GetValue(@"Name", String.Empty);
                     repositoryCustom.ImageLink =
-                        (string)repositoryItemKey.GetValue(@"Image", String.Empty);
-                    repositoryCustom.IsVisible = ((int)repositoryItemKey.GetValue(
+                        (string)repositoryKey.GetValue(@"Image", String.Empty);
+                    repositoryCustom.IsVisible = ((int)repositoryKey.GetValue(
                         @"IsVisible", 1) == 1 ? true : false);
-                    repositoryCustom.SortColumn = (int)repositoryItemKey.GetValue(@"SortColumn", 0);
-                    repositoryCustom.SortOrder = (System.Windows.Forms.SortOrder)repositoryItemKey.GetValue(@"SortOrder", System.Windows.Forms.SortOrder.Ascending);
-                    repositoryCustom.View = (System.Windows.Forms.View)repositoryItemKey.GetValue(@"View", System.Windows.Forms.View.Details);
+                    repositoryCustom.SortColumn = (int)repositoryKey.GetValue(@"SortColumn", 0);
+                    repositoryCustom.SortOrder = (System.Windows.Forms.SortOrder)repositoryKey.GetValue(@"SortOrder", System.Windows.Forms.SortOrder.Ascending);
+                    repositoryCustom.View = (System.Windows.Forms.View)repositoryKey.GetValue(@"View", System.Windows.Forms.View.Details);
                 }
 
-                CustomRepositories.Add(new Guid(customRepositoryItems[i]), repositoryCustom);
+                CustomRepositories.Add(new Guid(customRepositoryKeyNames[i]), repositoryCustom);
             }
 
             // Reorder the custom repositories
@@ -196,20 +196,20 @@ namespace StartComp.Data.Repositories
         /// </summary>
         private void SaveBaseRepositories()
         {
-            using (RegistryKey repository = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\"))
+            using (RegistryKey repositoriesKey = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\"))
             {
                 foreach (Repository baseRepo in BaseRepositories.Keys)
                 {
                     Guid repositoryGuid = RepositoryInfo.StdRepositoriesDictEG[baseRepo];
-                    using (RegistryKey repositoryItem = repository.CreateSubKey(repositoryGuid.ToString()))
+                    using (RegistryKey repositoryKey = repositoriesKey.CreateSubKey(repositoryGuid.ToString()))
                     {
-                        repositoryItem.SetValue(@"IsVisible",
+                        repositoryKey.SetValue(@"IsVisible",
                             (BaseRepositories[baseRepo].IsVisible == true ? 1 : 0));
-                        repositoryItem.SetValue(@"SortColumn",
+                        repositoryKey.SetValue(@"SortColumn",
                             BaseRepositories[baseRepo].SortColumn);
-                        repositoryItem.SetValue(@"SortOrder",
+                        repositoryKey.SetValue(@"SortOrder",
                             (int)BaseRepositories[baseRepo].SortOrder);
-                        repositoryItem.SetValue(@"View",
+                        repositoryKey.SetValue(@"View",
                             (int)BaseRepositories[baseRepo].View);
                     }
                 }
@@ -218,21 +218,21 @@ namespace StartComp.Data.Repositories
 
         private void SaveCustomRepositories()
         {
-            using (RegistryKey repository = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom))
+            using (RegistryKey customKey = Registry.CurrentUser.CreateSubKey(@"Software\StartComp\Repositories\" + RepositoryInfo.GuidCustom))
             {
                 foreach (Guid guid in CustomRepositories.Keys)
                 {
-                    using (RegistryKey repositoryItem = repository.CreateSubKey(guid.ToString()))
+                    using (RegistryKey repositoryKey = customKey.CreateSubKey(guid.ToString()))
                     {
-                        repositoryItem.SetValue(@"Name", CustomRepositories[guid].Name);
+                        repositoryKey.SetValue(@"Name", CustomRepositories[guid].Name);
                         // A null image link is stored as an empty string, because SetValue rejects
                         // null.
-                        repositoryItem.SetValue(@"Image", (CustomRepositories[guid].ImageLink == null ?
+                        repositoryKey.SetValue(@"Image", (CustomRepositories[guid].ImageLink == null ?
                             String.Empty : CustomRepositories[guid].ImageLink));
-                        repositoryItem.SetValue(@"IsVisible", (CustomRepositories[guid].IsVisible == true ? 1 : 0));
-                        repositoryItem.SetValue(@"SortColumn", CustomRepositories[guid].SortColumn);
-                        repositoryItem.SetValue(@"SortOrder", (int)CustomRepositories[guid].SortOrder);
-                        repositoryItem.SetValue(@"View", (int)CustomRepositories[guid].View);
+                        repositoryKey.SetValue(@"IsVisible", (CustomRepositories[guid].IsVisible == true ? 1 : 0));
+                        repositoryKey.SetValue(@"SortColumn", CustomRepositories[guid].SortColumn);
+                        repositoryKey.SetValue(@"SortOrder", (int)CustomRepositories[guid].SortOrder);
+                        repositoryKey.SetValue(@"View", (int)CustomRepositories[guid].View);
                     }
                 }
             }

@@ -47,17 +47,17 @@ namespace StartComp.Data.Repositories
             {
                 string fullRegSubkeyName = subkeyName + @"\" + registrySubkeyName;
 
-                using (RegistryKey item = Registry.CurrentUser.OpenSubKey(fullRegSubkeyName))
+                using (RegistryKey noteKey = Registry.CurrentUser.OpenSubKey(fullRegSubkeyName))
                 {
-                    string note = (string)item.GetValue(RepositoryItemName, String.Empty);
-                    string noteContent = (string)item.GetValue(@"Content", String.Empty);
+                    string noteName = (string)noteKey.GetValue(RepositoryItemName, String.Empty);
+                    string noteContent = (string)noteKey.GetValue(@"Content", String.Empty);
                     // Times are stored as tick counts in QWORD values; a missing value gives 0
                     // ticks, which is 1 January 0001.
-                    DateTime creationTime = new DateTime((long)item.GetValue(@"CreationTime", 0L));
-                    DateTime modifiedTime = new DateTime((long)item.GetValue(@"ModifiedTime", 0L));
+                    DateTime creationTime = new DateTime((long)noteKey.GetValue(@"CreationTime", 0L));
+                    DateTime modifiedTime = new DateTime((long)noteKey.GetValue(@"ModifiedTime", 0L));
 
                     // Subkey names must parse as Guids, or the read throws.
-                    items.Add(new RepositoryItemNotes(note, new Guid(registrySubkeyName), creationTime, modifiedTime, noteContent));
+                    items.Add(new RepositoryItemNotes(noteName, new Guid(registrySubkeyName), creationTime, modifiedTime, noteContent));
                 }
             }
 

@@ -48,7 +48,7 @@ namespace StartComp.Data.Repositories
             FileInfo fileInfo = new FileInfo(controlPath);
             if (fileInfo != null) {
                 // All items share this one FileInfo instance. They are shown in the order they are
-                // added here, because AddRangeI keeps list order.
+                // added here, because AddRange keeps list order.
                 itemList.Add(new RepositoryItemWinTools(Resources.winToolsActionCenter, fileInfo, "/name Microsoft.ActionCenter"));
                 itemList.Add(new RepositoryItemWinTools(Resources.winToolsAdministrativeTools, fileInfo, "/name Microsoft.AdministrativeTools"));
                 itemList.Add(new RepositoryItemWinTools(Resources.winToolsAutoPlay, fileInfo, "/name Microsoft.AutoPlay"));
