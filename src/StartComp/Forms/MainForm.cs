@@ -108,9 +108,9 @@ namespace StartComp.Forms
                 // set before this setter runs.
                 if (this.activeViewMode != value || this.activeViewMode == Repository.Custom)
                 {
-                    Repository tmpViewMode = this.activeViewMode;
+                    Repository previousViewMode = this.activeViewMode;
 
-                    // The old mode is kept in tmpViewMode so a failed preparation can restore it.
+                    // The old mode is kept in previousViewMode so a failed preparation can restore it.
                     this.activeViewMode = value; // then backup for rollback
 
                     // PrepareUIForViewMode(Repository) returns false only if the UIThreadTag
@@ -118,7 +118,7 @@ namespace StartComp.Forms
                     // started, so this rollback only happens if that changes.
                     if (!this.PrepareUIForViewMode(value)) // when failed, rollback to old state
                     {
-                        this.activeViewMode = tmpViewMode;
+                        this.activeViewMode = previousViewMode;
                     }
                 }
             }
@@ -397,47 +397,47 @@ namespace StartComp.Forms
             if (this.IsActiveViewModeFiltered)
             {
                 // only activate pre-filtered items
-                List<ListViewItemEx> newListViewItemExC = new List<ListViewItemEx>();
+                List<ListViewItemEx> matchingItems = new List<ListViewItemEx>();
 
                 // The term is upper-cased here, so ContainsText receives upper-case text.
                 string searchTerm = this.SearchBox.Text.ToUpperInvariant();
-                foreach (ListViewItemEx printItem in this.UnfilteredItems)
+                foreach (ListViewItemEx listItem in this.UnfilteredItems)
                 {
                     // get item data for filter information
-                    IRepositoryItem item = printItem.Tag as IRepositoryItem;
+                    IRepositoryItem item = listItem.Tag as IRepositoryItem;
 
                     if (item != null)
                     {
                         if (item.ContainsText(searchTerm))
                         {
-                            newListViewItemExC.Add(printItem);
+                            matchingItems.Add(listItem);
                         }
                     }
                 }
 
                 // finally insert new items
-                if (this.ListView.Items.Count != newListViewItemExC.Count)
+                if (this.ListView.Items.Count != matchingItems.Count)
                 {
                     // remove all not proper to search term
-                    foreach (ListViewItemEx printItem in this.ListView.Items)
+                    foreach (ListViewItemEx listItem in this.ListView.Items)
                     {
-                        if (!newListViewItemExC.Contains(printItem))
+                        if (!matchingItems.Contains(listItem))
                         {
                             // Removing an item from the ListView clears its group, so the group is
                             // saved and put back so the item returns to the same group when
                             // re-added later.
-                            ListViewGroup tmpGroup = printItem.Group;
-                            this.ListView.Items.Remove(printItem);
-                            printItem.Group = tmpGroup;
+                            ListViewGroup itemGroup = listItem.Group;
+                            this.ListView.Items.Remove(listItem);
+                            listItem.Group = itemGroup;
                         }
                     }
 
                     // add all proper to search term
-                    foreach (ListViewItemEx printItem in newListViewItemExC)
+                    foreach (ListViewItemEx listItem in matchingItems)
                     {
-                        if (!this.ListView.Items.Contains(printItem))
+                        if (!this.ListView.Items.Contains(listItem))
                         {
-                            this.ListView.Items.Add(printItem);
+                            this.ListView.Items.Add(listItem);
                         }
                     }
                 }
@@ -449,11 +449,11 @@ namespace StartComp.Forms
                 if (this.UnfilteredItems != null)
                 {
                     // restore ListViewItemEx-cache
-                    foreach (ListViewItemEx printItem in this.UnfilteredItems)
+                    foreach (ListViewItemEx listItem in this.UnfilteredItems)
                     {
-                        if (!this.ListView.Items.Contains(printItem))
+                        if (!this.ListView.Items.Contains(listItem))
                         {
-                            this.ListView.Items.Add(printItem);
+                            this.ListView.Items.Add(listItem);
                         }
                     }
 
@@ -966,8 +966,7 @@ namespace StartComp.Forms
         {
             get
             {
-                CreateParams lCreateParams = base.CreateParams;
-                return lCreateParams;
+                return base.CreateParams;
             }
         }
 
@@ -1041,19 +1040,19 @@ namespace StartComp.Forms
 
             // IDs 256..261 are this form's own system-menu commands; each is inserted before Close
             // and gets its bitmap below under the same ID.
-            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, 261, Resources.search, true);
+            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, SearchId, Resources.search, true);
             this.FormSystemMenu.InsertSeparator(NativeMethods.WM_SysCommand.SC_CLOSE, true);
-            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, 260, Resources.settings, true);
-            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, 259, Resources.history, true);
-            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, 257, Resources.help, true);
-            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, 256, Resources.info, true);
+            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, SettingsId, Resources.settings, true);
+            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, HistoryId, Resources.history, true);
+            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, HelpId, Resources.help, true);
+            this.FormSystemMenu.InsertMenu(NativeMethods.WM_SysCommand.SC_CLOSE, InfoId, Resources.info, true);
             this.FormSystemMenu.InsertSeparator(NativeMethods.WM_SysCommand.SC_CLOSE, true);
 
-            this.FormSystemMenu.SetMenuItemBitmap(261, Resources._16_search, true);
-            this.FormSystemMenu.SetMenuItemBitmap(260, Resources._16_tool, true);
-            this.FormSystemMenu.SetMenuItemBitmap(259, Resources._16_clock, true);
-            this.FormSystemMenu.SetMenuItemBitmap(257, Resources._16_light, true);
-            this.FormSystemMenu.SetMenuItemBitmap(256, Resources._16_info, true);
+            this.FormSystemMenu.SetMenuItemBitmap(SearchId, Resources._16_search, true);
+            this.FormSystemMenu.SetMenuItemBitmap(SettingsId, Resources._16_tool, true);
+            this.FormSystemMenu.SetMenuItemBitmap(HistoryId, Resources._16_clock, true);
+            this.FormSystemMenu.SetMenuItemBitmap(HelpId, Resources._16_light, true);
+            this.FormSystemMenu.SetMenuItemBitmap(InfoId, Resources._16_info, true);
             this.FormSystemMenu.SetMenuItemBitmap(NativeMethods.WM_SysCommand.SC_CLOSE, Resources._16_cancel, true);
 
             return true;
@@ -1394,13 +1393,13 @@ namespace StartComp.Forms
         {
             // The worker is disposed when this method returns, right after RunWorkerAsync; the
             // work keeps running and the completed handler detaches itself.
-            using (BackgroundWorkerEx lForegroundWorker = new BackgroundWorkerEx())
+            using (BackgroundWorkerEx viewModeWorker = new BackgroundWorkerEx())
             {
-                lForegroundWorker.Tag = tag;
+                viewModeWorker.Tag = tag;
 
-                lForegroundWorker.DoWork += this.PrepareUIForViewMode;
-                lForegroundWorker.RunWorkerCompleted += this.PrepareUIForViewModeCompleted;
-                lForegroundWorker.RunWorkerAsync();
+                viewModeWorker.DoWork += this.PrepareUIForViewMode;
+                viewModeWorker.RunWorkerCompleted += this.PrepareUIForViewModeCompleted;
+                viewModeWorker.RunWorkerAsync();
 
                 return true;
             }
@@ -1779,9 +1778,9 @@ namespace StartComp.Forms
                     // F5 right-clicks the middle of the title bar by synthesizing a mouse click.
                     int titlebarHeight = clientRect.Top - this.Top;
 
-                    int rmpX = this.Location.X + this.Width / 2;
-                    int rmpY = this.Location.Y + titlebarHeight / 2;
-                    MouseHelper.DoMouseRightClick(rmpX, rmpY);
+                    int clickX = this.Location.X + this.Width / 2;
+                    int clickY = this.Location.Y + titlebarHeight / 2;
+                    MouseHelper.DoMouseRightClick(clickX, clickY);
 
                     e.Handled = true;
                     return;
@@ -1793,11 +1792,11 @@ namespace StartComp.Forms
                     Rectangle clientRect = this.RectangleToScreen(this.ClientRectangle);
                     // F6 aims at the bottom strip: the lower frame plus the 18 pixel bottom row of
                     // tableLayoutPanel1.
-                    int titlebarHeight = this.Bottom - clientRect.Bottom + (int)this.tableLayoutPanel1.RowStyles[1].Height;
+                    int bottomStripHeight = this.Bottom - clientRect.Bottom + (int)this.tableLayoutPanel1.RowStyles[1].Height;
 
-                    int rmpX = this.Location.X + (this.Width / 2);
-                    int rmpY = (this.Location.Y + this.Height) - (titlebarHeight / 2);
-                    MouseHelper.DoMouseRightClick(rmpX, rmpY);
+                    int clickX = this.Location.X + (this.Width / 2);
+                    int clickY = (this.Location.Y + this.Height) - (bottomStripHeight / 2);
+                    MouseHelper.DoMouseRightClick(clickX, clickY);
 
                     e.Handled = true;
                 }
@@ -1880,7 +1879,7 @@ namespace StartComp.Forms
         }
 
         /// <summary>
-        /// useCustomImageList command link clicked.
+        /// Custom repository command link clicked.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs" /> instance containing the event data.</param>
@@ -1892,10 +1891,10 @@ namespace StartComp.Forms
                 // Custom link tags have the form "<marker>\\<repository guid>"; the click is only
                 // accepted if the first part equals the fixed marker.
                 string[] parts = ((string)cmdLink.Tag).Split('\\');
-                string myPart = parts[0];
+                string linkType = parts[0];
                 Guid userGuid = new Guid(parts[1]);
 
-                if (myPart == "0b766110-b80a-43f0-8a6a-5f6d9832b845")
+                if (linkType == RepositoryInfo.Custom)
                 {
                     // Clicking the custom repository already shown does nothing.
                     if (userGuid != this.UserRepoGuid)
@@ -1996,7 +1995,6 @@ namespace StartComp.Forms
             }
             else
             {
-                this.HelpForm = null;
                 this.HelpForm = new HelpForm();
                 this.HelpForm.Show();
             }
@@ -2795,8 +2793,7 @@ namespace StartComp.Forms
                     // determine, if data is in file drop format
                     if (e.Data.GetDataPresent(DataFormats.FileDrop))
                     {
-                        string[] files = new string[0];
-                        files = (string[])e.Data.GetData(DataFormats.FileDrop);
+                        string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
                         // we have only one item dragged
                         if (files.Length == 1)
@@ -2847,8 +2844,7 @@ namespace StartComp.Forms
                         string itemName = string.Empty;
                         string itemPath = string.Empty;
 
-                        string[] files = new string[0];
-                        files = (string[])e.Data.GetData(DataFormats.FileDrop);
+                        string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 
                         // Unsupported files leave name and path empty, so the add dialog opens
                         // blank.
@@ -2922,7 +2918,7 @@ namespace StartComp.Forms
             if (this.UnfilteredItems == null)
             {
                 // total count check
-                int currentLVICIndex = 0;
+                int unfilteredIndex = 0;
                 this.UnfilteredItems = new ListViewItemEx[this.ListView.Items.Count];
 
                 // cache all items to process one decision
@@ -2931,12 +2927,12 @@ namespace StartComp.Forms
                     ListViewGroup listViewGroup = this.ListView.Groups[i];
 
                     // Groups with no item in the list are skipped.
-                    bool validIterrator = listViewGroup.Items.Cast<ListViewItemEx>().Any(itm => this.ListView.Items.Contains(itm));
-                    if (validIterrator)
+                    bool groupHasListedItems = listViewGroup.Items.Cast<ListViewItemEx>().Any(itm => this.ListView.Items.Contains(itm));
+                    if (groupHasListedItems)
                     {
-                        foreach (ListViewItemEx printItem in from ListViewItemEx itm in this.ListView.Items where itm.Group == listViewGroup select itm)
+                        foreach (ListViewItemEx listItem in from ListViewItemEx itm in this.ListView.Items where itm.Group == listViewGroup select itm)
                         {
-                            this.unfilteredItems[currentLVICIndex++] = printItem;
+                            this.unfilteredItems[unfilteredIndex++] = listItem;
                         }
                     }
                 }

@@ -28,12 +28,12 @@ using StartComp.UserInterface;
 
 namespace StartComp.Forms {
 	public sealed class SCMainForm : FormEx {
-		const uint ScClose                        = 0xF060;
-		const uint MenuIdInfo                     = 256;
-		const uint MenuIdHelp                     = 257;
-		const uint MenuIdHistory                  = 259;
-		const uint MenuIdSettings                 = 260;
-		const uint MenuIdSearch                   = 261;
+		const uint ScClose                        = NativeMethods.WM_SysCommand.SC_CLOSE;
+		const uint MenuIdInfo                     = InfoId;
+		const uint MenuIdHelp                     = HelpId;
+		const uint MenuIdHistory                  = HistoryId;
+		const uint MenuIdSettings                 = SettingsId;
+		const uint MenuIdSearch                   = SearchId;
 		const int WmChangeUiState                 = 0x0127;
 
 		Repository activeViewMode                 = Repository.Unknown;
@@ -97,13 +97,13 @@ namespace StartComp.Forms {
 				// to another keeps the mode at Custom and only changes UserRepoGuid, so the UI
 				// must still be rebuilt.
 				if(activeViewMode != value || activeViewMode == Repository.Custom) {
-					Repository tempViewMode = activeViewMode;
+					Repository previousViewMode = activeViewMode;
 					activeViewMode = value;
 
 					// If preparation reports failure, the previous mode is put back so
 					// ActiveViewMode keeps naming what is actually shown.
 					if(!this.PrepareUIForViewMode(value)) {
-						activeViewMode = tempViewMode;
+						activeViewMode = previousViewMode;
 					}
 				}
 			}
@@ -152,8 +152,7 @@ namespace StartComp.Forms {
 
 		protected override CreateParams CreateParams {
 			get {
-				CreateParams createParams = base.CreateParams;
-				return createParams;
+				return base.CreateParams;
 			}
 		}
 
@@ -694,9 +693,9 @@ namespace StartComp.Forms {
 			this.commandPane.Clear();
 			this.commandPane.SuspendLayout();
 
-			bool isFavDevSpec = false;
-			bool isFeeNotTxt = false;
-			bool isUtiDevGamInt = false;
+			bool isDevicesDividerAdded = false;
+			bool isFeedsDividerAdded = false;
+			bool isUtilitiesDividerAdded = false;
 
 			foreach(Repository repoType in this.repositoryManager.BaseRepositories.Keys) {
 				if(this.repositoryManager.BaseRepositories[repoType].IsVisible) {
@@ -704,22 +703,22 @@ namespace StartComp.Forms {
 					// first visible Devices, SpecialFolders or WinTools only when Favorites is
 					// visible. The Feeds to Notes range and the Utilities to Office range each get
 					// one divider before their first visible member.
-					if(!isFavDevSpec && this.repositoryManager.BaseRepositories[Repository.Favorites].IsVisible &&
+					if(!isDevicesDividerAdded && this.repositoryManager.BaseRepositories[Repository.Favorites].IsVisible &&
 						(repoType == Repository.Devices || repoType == Repository.SpecialFolders || repoType == Repository.WinTools)) {
 						this.commandPane.AddDivider();
-						isFavDevSpec = true;
+						isDevicesDividerAdded = true;
 					}
 
-					if(!isFeeNotTxt && this.repositoryManager.BaseRepositories.Where(itm => itm.Value.IsVisible && itm.Key >= Repository.Feeds && itm.Key <= Repository.Notes).Count() > 0 &&
+					if(!isFeedsDividerAdded && this.repositoryManager.BaseRepositories.Where(itm => itm.Value.IsVisible && itm.Key >= Repository.Feeds && itm.Key <= Repository.Notes).Count() > 0 &&
 						(repoType == Repository.Feeds || repoType == Repository.Notes)) {
 						this.commandPane.AddDivider();
-						isFeeNotTxt = true;
+						isFeedsDividerAdded = true;
 					}
 
-					if(!isUtiDevGamInt && this.repositoryManager.BaseRepositories.Where(itm => itm.Value.IsVisible && itm.Key >= Repository.Utilities && itm.Key <= Repository.Office).Count() > 0 &&
+					if(!isUtilitiesDividerAdded && this.repositoryManager.BaseRepositories.Where(itm => itm.Value.IsVisible && itm.Key >= Repository.Utilities && itm.Key <= Repository.Office).Count() > 0 &&
 						(repoType == Repository.Utilities || repoType == Repository.Development || repoType == Repository.Games || repoType == Repository.Internet || repoType == Repository.Multimedia || repoType == Repository.Office)) {
 						this.commandPane.AddDivider();
-						isUtiDevGamInt = true;
+						isUtilitiesDividerAdded = true;
 					}
 
 					this.commandPane.AddCmdLnk(RepositoryInfo.StdRepositoriesDictEG[repoType], this.CmdLnkClicked);
@@ -734,12 +733,12 @@ namespace StartComp.Forms {
 				}
 			}
 
-			foreach(Guid FGuid in this.repositoryManager.CustomRepositories.Keys) {
-				if(this.repositoryManager.CustomRepositories[FGuid].IsVisible) {
-					string Name = this.repositoryManager.CustomRepositories[FGuid].Name;
-					Bitmap Image = ExtractIcon.GetBitmapIndexedMedium(this.repositoryManager.CustomRepositories[FGuid].ImageLink);
+			foreach(Guid repoGuid in this.repositoryManager.CustomRepositories.Keys) {
+				if(this.repositoryManager.CustomRepositories[repoGuid].IsVisible) {
+					string repoName = this.repositoryManager.CustomRepositories[repoGuid].Name;
+					Bitmap repoImage = ExtractIcon.GetBitmapIndexedMedium(this.repositoryManager.CustomRepositories[repoGuid].ImageLink);
 
-					this.commandPane.AddUsrCmdLnk(FGuid, Name, Image, this.UsrCmdLnkClicked);
+					this.commandPane.AddUsrCmdLnk(repoGuid, repoName, repoImage, this.UsrCmdLnkClicked);
 				}
 			}
 
@@ -769,8 +768,7 @@ namespace StartComp.Forms {
 						IRepositoryItem repositoryItem = item.Tag as IRepositoryItem;
 
 						if(repositoryItem != null && repositoryItem.Text.ToUpperInvariant().Contains(this.SearchBox.Text.ToUpperInvariant())) {
-							ListViewItemEx filteredItem = (ListViewItemEx)this.UnfilteredItems[index].Clone();
-							filteredItems.Add(filteredItem);
+							filteredItems.Add((ListViewItemEx)this.UnfilteredItems[index].Clone());
 						}
 					}
 				}
@@ -869,7 +867,7 @@ namespace StartComp.Forms {
 							// The worker starts before the wait form is shown. ShowDialog blocks
 							// here until FeedsWorkerRunWorkerCompleted calls CloseWait, so the
 							// feed load behaves as a synchronous step of this method.
-							backgroundWorker.RunWorkerAsync((Object)forceReload);
+							backgroundWorker.RunWorkerAsync(forceReload);
 
 							frmWaiting.Text = Resources.waitFormFeedsTitle;
 							this.ShowDialogModal(frmWaiting);
@@ -1064,7 +1062,7 @@ namespace StartComp.Forms {
 
 				// Percent is measured after each feed: for 4 feeds the reports are 25, 50, 75 and
 				// 100.
-				backgroundWorker.ReportProgress((int)((double)(index + 1) / (double)feedCount * 100d), new FeedUserState(feedProvider.Value.Text, index + 1, feedCount));
+				backgroundWorker.ReportProgress((int)((double)(index + 1) / feedCount * 100d), new FeedUserState(feedProvider.Value.Text, index + 1, feedCount));
 
 				ListViewGroup grp = null;
 				// Groups are created on the UI thread and keyed by the feed's position, "0", "1"
@@ -1259,7 +1257,7 @@ namespace StartComp.Forms {
 				string linkType = tagParts[0];
 				Guid repoGuid = new Guid(tagParts[1]);
 
-				if(linkType == "0b766110-b80a-43f0-8a6a-5f6d9832b845" && repoGuid != this.UserRepoGuid) {
+				if(linkType == RepositoryInfo.Custom && repoGuid != this.UserRepoGuid) {
 					this.UserRepoGuid = repoGuid;
 					this.ActiveViewMode = Repository.Custom;
 				}
@@ -1305,7 +1303,6 @@ namespace StartComp.Forms {
 				return;
 			}
 
-			this.HelpForm = null;
 			this.HelpForm = new HelpForm();
 			this.HelpForm.Show();
 		}
@@ -1891,7 +1888,7 @@ namespace StartComp.Forms {
 				this.SetToForeground();
 
 				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
-				string filePath = String.Empty;
+				string filePath;
 
 				// A shortcut is resolved to its target. Any other drop uses the first file, and
 				// the dialog's validation decides.
